@@ -12,7 +12,6 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Threading;
 using System.IO.Ports;
-using WPFRobotX.RobotModel;
 
 namespace WPFRobotX
 {
