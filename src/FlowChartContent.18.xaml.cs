@@ -139,6 +139,16 @@ namespace WPFRobotX
             public Stroke ConnectorStroke;  //连接线
             public int ConnectionType;  //连接类型
             public int ConnectionNumber;
+
+            //连接类型的编号: 1 动作->动作, 2 动作->循环, 3 循环->循环, 4 循环->动作
+            public struct ConnectType
+            {
+                public const int Start = 1, LoopStartToNormal = 2, LoopEndToStart = 3, LoopEndToNormal = 4;
+            }
+            public struct linkType
+            {
+                public const int to_child_item_direct = 1, to_LoopEnd_key = 2, direct_to_Loop = 3, from_LoopEndItem_direct = 4;
+            }
         }
 
         #endregion

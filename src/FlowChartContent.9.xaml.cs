@@ -14,12 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Ink;
-using RobotX.System.InkCollect;
 using System.Windows.Media.Effects;
-using WPFRobotX.ArmAction;
-using WPFRobotX.VisionAction;
-using WPFRobotX.JudgeAction;
-using WPFRobotX.ChassisAction;
 
 
 

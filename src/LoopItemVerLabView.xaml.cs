@@ -15,10 +15,10 @@ namespace WPFRobotX
         public bool Loop_Seted = false;
         public int Loop_Number = 0;//设置循环的次数
         public int Item_Number = 0;//当前的指令块
-        public FlowChartContent.Connector _connect_from = null;
-        public FlowChartContent.Connector _connect_to = null;
+        public FlowChartContent.Connector _connect_from = new FlowChartContent.Connector();
+        public FlowChartContent.Connector _connect_to = new FlowChartContent.Connector();
         public ActionRectangle[] PosesinLoop = new ActionRectangle[100];//存储循环中的动作指令块
-        public FlowChartContent.Connector _Loop_Connector = null;
+        public FlowChartContent.Connector _Loop_Connector = new FlowChartContent.Connector();
         public int Item_Content = 0;
         public LoopItemVerLabView()
         {
