@@ -16,21 +16,6 @@ namespace WPFRobotX
     public partial class PositionEditControl : UserControl
     {
             #region 用于改变事件
-            //退出事件类
-            public class ExitEventArgs : EventArgs
-            {
-                public int sign;
-
-                public ExitEventArgs(int sign)
-                    : base()
-                {
-                    this.sign = sign;
-                }
-            }
-
-            //声明一个退出事件委托
-            public delegate void ExitEventHandler(
-                object sender, ExitEventArgs e);
             //定义退出事件
             public event ExitEventHandler ExitEvent;
 
@@ -104,6 +89,9 @@ namespace WPFRobotX
             private string MovingModel = "";
 
             private Thread ChangePositionThread = new Thread(ChangePosition);
+
+            //姿态编辑器子线程
+            private BackgroundWorker FreeModeWorker;
 
             //退出事件表识
             public bool Is_Window_Canceled = false;
