@@ -473,7 +473,7 @@ namespace WPFRobotX
                 }
                 else if (Origin_val - val_change < -100)
                 {
-                    Extra_Adaptor_Slider19.Value = 0;
+                    Extra_Adaptor_Slider19.Value = -100;
                 }
             }
             else if (MovingModel == "TireLeft")
@@ -486,11 +486,11 @@ namespace WPFRobotX
                 }
                 else if (Origin_val - val_change > 100)
                 {
-                    Extra_Adaptor_Slider20.Value = 250;
+                    Extra_Adaptor_Slider20.Value = 100;
                 }
                 else if (Origin_val - val_change < -100)
                 {
-                    Extra_Adaptor_Slider20.Value = 0;
+                    Extra_Adaptor_Slider20.Value = -100;
                 }
             }
         }
@@ -565,12 +565,6 @@ namespace WPFRobotX
                 DM.Brush = Model_Brush[i];
             }
         }
-
-        private static bool Is_Connected = false;
-        private static bool Is_Conntinue = false;
-        public static bool Is_To_Write = false;
-        public static byte[] Adaptor_Positions = new byte[28];
-        private static SerialPort _serialPort;
 
         /// <summary>
         /// This method handles the serial to write the positions of the mechanism.

@@ -9,7 +9,7 @@ namespace WPFRobotX {
     /// <summary>
     /// PrimalJeepPositionEditWindow
     /// </summary>
-    public partial class PrimalJeepPositionEditWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+    public partial class PrimalJeepPositionEditWindow : System.Windows.Window {
         
 		private void Select_Organ(string Organ_Name )
 		{

@@ -1,7 +1,6 @@
 using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
-using Dynamixel;
 
 namespace WPFRobotX
 {

@@ -14,7 +14,7 @@ namespace WPFRobotX {
 	/// <summary>
 	/// PrimalJeepPositionEditWindow
 	/// </summary>
-	public partial class PrimalJeepPositionEditWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector {
+	public partial class PrimalJeepPositionEditWindow : System.Windows.Window {
 		private void Rotated_RightAnkle(double p) {
              double distancia = this.LastSlider[8] - p;
              if (distancia == 0)

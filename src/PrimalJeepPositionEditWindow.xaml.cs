@@ -9,6 +9,17 @@ namespace WPFRobotX
     /// </summary>
     public partial class PrimalJeepPositionEditWindow : Window
     {
+        enum LowerStateIndex
+        {
+            Extra_Adaptor17 = 19,
+            Extra_Adaptor18,
+            Extra_Adaptor19,
+            Extra_Adaptor20,
+            Extra_Adaptor21,
+            Extra_Adaptor22,
+            Extra_Adaptor23
+        }
+
         private void Extra_Adaptor_Slider17_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
             if (Is_Need_Change_Model)

@@ -111,11 +111,6 @@ namespace WPFRobotX
         internal ScrollBar Extra_Adaptor_Slider17, Extra_Adaptor_Slider18, Extra_Adaptor_Slider19, Extra_Adaptor_Slider20;
         internal ScrollBar Extra_Adaptor_Slider21, Extra_Adaptor_Slider22, Extra_Adaptor_Slider23;
 
-        public PrimalJeepPositionEditWindow()
-        {
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             Window = this;
@@ -271,6 +266,8 @@ namespace WPFRobotX
             Extra_Adaptor_Slider18 = AddSliderRow(panel, Extra_Adaptor18 = new TextBlock(), Num_Label_Extra_Adaptor18 = new TextBlock(), Extra_Adaptor_Slider18_ValueChanged);
             Extra_Adaptor_Slider19 = AddSliderRow(panel, Extra_Adaptor19 = new TextBlock(), Num_Label_Extra_Adaptor19 = new TextBlock(), Extra_Adaptor_Slider19_ValueChanged);
             Extra_Adaptor_Slider20 = AddSliderRow(panel, Extra_Adaptor20 = new TextBlock(), Num_Label_Extra_Adaptor20 = new TextBlock(), Extra_Adaptor_Slider20_ValueChanged);
+            Extra_Adaptor_Slider19.Minimum = Extra_Adaptor_Slider20.Minimum = -100;
+            Extra_Adaptor_Slider19.Maximum = Extra_Adaptor_Slider20.Maximum = 100;
             Extra_Adaptor_Slider21 = AddSliderRow(panel, Extra_Adaptor21 = new TextBlock(), Num_Label_Extra_Adaptor21 = new TextBlock(), Extra_Adaptor_Slider21_ValueChanged);
             Extra_Adaptor_Slider22 = AddSliderRow(panel, Extra_Adaptor22 = new TextBlock(), Num_Label_Extra_Adaptor22 = new TextBlock(), Extra_Adaptor_Slider22_ValueChanged);
             Extra_Adaptor_Slider23 = AddSliderRow(panel, Extra_Adaptor23 = new TextBlock(), Num_Label_Extra_Adaptor23 = new TextBlock(), Extra_Adaptor_Slider23_ValueChanged);
@@ -289,6 +286,8 @@ namespace WPFRobotX
 
         private ModelVisual3D AddPart(GeometryModel3D content, MatrixTransform3D transform)
         {
+            content.Geometry = new MeshGeometry3D { Positions = new Point3DCollection { new Point3D(0, 0, 0), new Point3D(1, 0, 0), new Point3D(0, 1, 0) }, TriangleIndices = new Int32Collection { 0, 1, 2 } };
+            content.Material = new DiffuseMaterial(Brushes.White);
             var part = new ModelVisual3D { Content = content };
             if (transform != null)
             {
@@ -303,7 +302,7 @@ namespace WPFRobotX
             var row = new DockPanel();
             DockPanel.SetDock(caption, Dock.Left);
             DockPanel.SetDock(valueLabel, Dock.Right);
-            var slider = new ScrollBar { Orientation = Orientation.Horizontal };
+            var slider = new ScrollBar { Orientation = Orientation.Horizontal, Minimum = 0, Maximum = 250 };
             slider.ValueChanged += handler;
             row.Children.Add(caption);
             row.Children.Add(valueLabel);
