@@ -234,7 +234,7 @@ namespace WPFRobotX
             tire2 = AddPart(DefaultMaterial83 = new GeometryModel3D(), tire2_Matrix = new MatrixTransform3D());
             tire3 = AddPart(DefaultMaterial84 = new GeometryModel3D(), tire3_Matrix = new MatrixTransform3D());
 
-            var resetCameraButton = new Button();
+            var resetCameraButton = new Button { HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top };
             resetCameraButton.Click += ResetCamera_Click;
             viewGrid.Children.Add(resetCameraButton);
 
