@@ -19,6 +19,13 @@ namespace WPFRobotX
     /// </summary>
     public partial class PrimalPositionEditWindow : Window
     {
+        static byte[] OutputData = new byte[32];
+        static bool Is_Connected = false;//是否连接完成
+        static bool Is_Conntinue = true;//是否继续扫描
+        public static bool Is_To_Write = false;
+        public static byte[] Adaptor_Positions = new byte[27];
+        public static byte[] _defauts = new byte[26];
+        static SerialPort _serialPort = new SerialPort();
         bool Is_Initializing = false;
         Collection<System.Windows.Media.Brush> Model_Brush = new Collection<System.Windows.Media.Brush>();
         BackgroundWorker backgroundworker1 = new BackgroundWorker();

@@ -20,18 +20,6 @@ namespace WPFRobotX
     /// </summary>
     public partial class PrimalPositionEditWindow : Window
     {
-        /// <summary>
-        /// Only bytes 0 and 1 are ever sent. Bits 0–5 of byte 1 follow the check boxes, and byte 0
-        /// goes out as it stands.
-        /// </summary>
-        static byte[] OutputData = new byte[32];
-        static bool Is_Connected = false;//是否连接完成
-        static bool Is_Conntinue = true;//是否继续扫描
-        public static bool Is_To_Write = false;
-        public static byte[] Adaptor_Positions = new byte[27];
-        public static byte[] _defauts = new byte[26];
-        static SerialPort _serialPort = new SerialPort();
-
         public static byte[] Motor_Positions;
 
         public PrimalPositionEditWindow()
