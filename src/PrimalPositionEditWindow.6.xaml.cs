@@ -367,7 +367,7 @@ namespace WPFRobotX
                 else if ((currentPos - detPos) > max_value)
                     Extra_Adaptor_Slider19.Value = max_value;
                 else if ((currentPos - detPos) < -max_value)
-                    Extra_Adaptor_Slider19.Value = 0;
+                    Extra_Adaptor_Slider19.Value = -max_value;
             }
             else if (MovingModel == "TireLeft")
             {
@@ -377,9 +377,9 @@ namespace WPFRobotX
                 if ((((currentPos - detPos) <= max_value) && (currentPos - detPos) >= -max_value))
                     Extra_Adaptor_Slider20.Value = currentPos - detPos;
                 else if ((currentPos - detPos) > max_value)
-                    Extra_Adaptor_Slider20.Value = 250;
+                    Extra_Adaptor_Slider20.Value = max_value;
                 else if ((currentPos - detPos) < -max_value)
-                    Extra_Adaptor_Slider20.Value = 0;
+                    Extra_Adaptor_Slider20.Value = -max_value;
             }
         }
 
