@@ -105,7 +105,7 @@ namespace WPFRobotX
         private Stroke Last_Down_Stroke;
         private Stroke Last_Loop_Stroke;
 
-        //模块的尺寸: 动作模块 96x54, 循环模块高 200, 上下模块相距 81 (54 + 27 的箭头)
+        //模块的尺寸: 动作模块 96x54, 循环模块高 200, 连接线宽 4, 上下模块相距 81 (54 + 27 的箭头)
         private const double _Item_Width = 96;
         private const double _Beat_Height = 54;
         private const double _Note_Stick_Height = 54;
