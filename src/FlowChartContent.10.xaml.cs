@@ -99,6 +99,39 @@ namespace WPFRobotX
 			}
 		}
 
+		/// <summary>
+		/// The action-block twin of LIVLV_PreviewMouseDown: outside a group, or for a block outside
+		/// the group, the old highlights are cleared and the sender becomes the highlighted
+		/// Current_PosItem that the block's menu handlers and PEC_ExitEvent act on.
+		/// </summary>
+		private void NewRect_PreviewMouseDown(object sender, MouseButtonEventArgs e)
+		{
+			bool Is_Same = false;
+			if (Is_Multi_Chosed)
+			{
+				foreach (UIElement t in Multi_Chose_Collection)
+				{
+					if (t == sender)
+					{
+						Is_Same = true;
+					}
+				}
+			}
+			if (!Is_Same)
+			{
+				if (Current_PosItem != null)
+				{
+					Current_PosItem.BorderRectangle.Fill = Brushes.Transparent;
+				}
+				Current_PosItem = sender as ActionRectangle;
+				if (Current_LoopItem != null)
+				{
+					Current_LoopItem.LayoutRoot.BorderBrush = Brushes.Transparent;
+				}
+				Current_PosItem.BorderRectangle.Fill = Brushes.SlateBlue;
+			}
+		}
+
 		private void LIVLV_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
 			// Outside connect mode the click arms a drag. ItemMoveType 2 with MoveTarget set marks
@@ -412,6 +445,25 @@ namespace WPFRobotX
 				{
 					Current_LoopItem.Loop_Number = message.Loop_Number;
 					Current_LoopItem.LoopNumberTextBlock.Text = message.Loop_Number.ToString();
+				}
+			}
+		}
+
+		/// <summary>
+		/// "编辑动作": edits Current_PosItem's pose as a double-click on it does, through the
+		/// top-level block's handler or, for a block inside a loop, the in-loop one.
+		/// </summary>
+		private void EditMenu_Pos_Click(object sender, RoutedEventArgs e)
+		{
+			if (!Is_Multi_Chosed)
+			{
+				if (Current_PosItem.Parent == WorkSpace)
+				{
+					NewRect_MouseDoubleClick(Current_PosItem, null);
+				}
+				else
+				{
+					_test_MouseDoubleClick(Current_PosItem, null);
 				}
 			}
 		}
