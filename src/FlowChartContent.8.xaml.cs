@@ -183,6 +183,58 @@ namespace WPFRobotX
             }
         }
 
+        private void Clear_Connector_Click(object sender, RoutedEventArgs e)
+        {
+            if (!Is_Multi_Chosed)
+            {
+                if (Current_PosItem.Item_Connected) //该项连接到下一项的情况
+                {
+                    var _connector = Current_PosItem._connect_to;
+                    WorkSpace.Strokes.Remove(_connector.ConnectorStroke);
+                    switch (_connector.ConnectionType)
+                    {
+                        case 1:   //连接到动作模块
+                            var ChildItem = _connector.Child as ActionRectangle;
+                            ChildItem._connect_from = new Connector();
+                            ChildItem.Item_be_Connected = false;
+                            break;
+                        case 2:   //连接到连加模块
+                            var ChildItem1 = _connector.Child as LoopItemVerLabView;
+                            ChildItem1._connect_from = new Connector();
+                            ChildItem1.Item_Be_Connected = false;
+                            break;
+                    }
+                    Current_PosItem._connect_to = new Connector();
+                    Current_PosItem.Item_Connected = false;
+                }
+                if (Current_PosItem.Item_be_Connected)  //该项被其他项项连接的情况，
+                {
+                    var _connector = Current_PosItem._connect_from;
+                    WorkSpace.Strokes.Remove(_connector.ConnectorStroke);
+                    switch (_connector.ConnectionType)
+                    {
+                        case 1: //连接到动作模块
+                            var ParentItem = _connector.Parent as ActionRectangle;
+                            ParentItem._connect_to = new Connector();
+                            ParentItem.Item_Connected = false;
+                            break;
+                        case 4: //连接到连加模块
+                            var ParentItem1 = _connector.Parent as LoopItemVerLabView;
+                            ParentItem1._connect_to = new Connector();
+                            ParentItem1.Item_Connected = false;
+                            break;
+                    }
+                    Current_PosItem._connect_from = new Connector();
+                    Current_PosItem.Item_be_Connected = false;
+                }
+            }
+            else
+            {
+                //多选时与循环模块的清除连接相同
+                Menu_LoopConnectorClear_Click(sender, e);
+            }
+        }
+
         private void ActionRectangleContainer_MouseLeave(object sender, MouseEventArgs e) 
         {
             if(!_isdragout)
