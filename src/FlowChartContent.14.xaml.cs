@@ -135,9 +135,10 @@ namespace WPFRobotX
                         ActionRectangle _test = new ActionRectangle();
 
                         // Looks up the maketostart storyboard from the block's own resources and
-                        // starts it. FindResource throws if that key is not present.
+                        // starts it on the block, whose names its targets are; FindResource throws if
+                        // that key is not present.
                         Storyboard sb = _test.FindResource("maketostart") as Storyboard;
-                        sb.Begin();
+                        sb.Begin(_test, true);
 
                         // Position gets a fresh 24-element array, and CopyTo then copies the
                         // node's whole Pos array into it. Pos therefore must hold at most 24
