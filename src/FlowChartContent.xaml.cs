@@ -13,6 +13,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 
 namespace WPFRobotX
@@ -322,6 +323,43 @@ namespace WPFRobotX
             Start_AR[Number] = myRect;
         }
 
+        /// <summary>
+        /// "设为开始": Current_PosItem becomes the start block of the current page and carries
+        /// what Creat_StartRect gives one, with the rounded look of "maketostart"; the page's
+        /// former start block loses its flag, so Start_AR and the page keep one start block.
+        /// </summary>
+        private void Menu_SetAsStart_Click(object sender, RoutedEventArgs e)
+        {
+            if (!Is_Multi_Chosed)
+            {
+                if (Start_AR.ContainsKey(Last_Button_Num))
+                {
+                    Start_AR[Last_Button_Num].Is_Start_Item = false;
+                    (Start_AR[Last_Button_Num].FindResource("maketostart") as Storyboard).Remove(Start_AR[Last_Button_Num]);
+                }
+                Current_PosItem.Is_Start_Item = true;
+                Current_PosItem._Is_Seted = true;
+                Current_PosItem._Is_Loop_End = true;    //让它可以连接下面的位置
+                Current_PosItem.Item_Belonged = Last_Button_Num;
+                Start_AR[Last_Button_Num] = Current_PosItem;
+                (Current_PosItem.FindResource("maketostart") as Storyboard).Begin(Current_PosItem, true);
+            }
+        }
+
+        /// <summary>
+        /// "取消开始设定": Current_PosItem stops being its page's start block and loses the
+        /// start look.
+        /// </summary>
+        private void Remove_Start_Flag_Click(object sender, RoutedEventArgs e)
+        {
+            if (!Is_Multi_Chosed)
+            {
+                Current_PosItem.Is_Start_Item = false;
+                Start_AR.Remove(Current_PosItem.Item_Belonged);
+                (Current_PosItem.FindResource("maketostart") as Storyboard).Remove(Current_PosItem);
+            }
+        }
+
         private void FlowChartContent_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // PEC.close() is called, then isWorking is cleared, when the window is closing.
@@ -370,10 +408,101 @@ namespace WPFRobotX
                         }
                     }
                 }
-                // CopyType 3 marks a multi-block copy; Copy_Target is left as it was, so it may
-                // still point to an earlier single copy.
+                // CopyType 3 marks a multi-block copy; Copy_Target keeps a list of the chosen
+                // blocks as they are now, so a later choice does not change what is pasted.
                 CopyType = 3;
+                Copy_Target = new List<UIElement>(Multi_Chose_Collection);
             }
+        }
+
+        /// <summary>
+        /// The loop-block twin of Menu_Copy_Click: CopyType 2 marks a single loop-block copy.
+        /// </summary>
+        private void Loop_Copy_Click(object sender, RoutedEventArgs e)
+        {
+            Menu_Copy_Click(sender, e);
+            if (!Is_Multi_Chosed)
+            {
+                CopyType = 2;
+                Copy_Target = Current_LoopItem;
+            }
+        }
+
+        /// <summary>
+        /// "粘贴": places on the current page a copy of each block that was copied, 20 right of
+        /// and below its original.
+        /// </summary>
+        private void Menu_Paste_Click(object sender, RoutedEventArgs e)
+        {
+            if (CopyType == 3)
+            {
+                foreach (UIElement item in Copy_Target as List<UIElement>)
+                {
+                    Paste_Item(item);
+                }
+            }
+            else
+            {
+                Paste_Item(Copy_Target as UIElement);
+            }
+        }
+
+        /// <summary>
+        /// Builds the copy of one block the way the toolbar and Creat_Special_Rec build blocks, and
+        /// carries over what the block holds: a set action block's settings and positions, or a
+        /// loop block's count and, through Creat_In_Loop_Rec, the blocks inside it.
+        /// </summary>
+        private void Paste_Item(UIElement _target)
+        {
+            UIElement newItem;
+            ActionRectangle targetRect = _target as ActionRectangle;
+            if (targetRect != null)
+            {
+                if (targetRect.Is_Special_Item)
+                {
+                    newItem = Creat_Special_Rec();
+                    WorkSpace.Children.Insert(0, newItem);
+                }
+                else
+                {
+                    AddPosImg_MouseLeftButtonUp(null, null);
+                    newItem = WorkSpace.Children[0];
+                }
+                ActionRectangle newRect = newItem as ActionRectangle;
+                if (targetRect._Is_Seted)
+                {
+                    newRect.Item_Delay = targetRect.Item_Delay;
+                    newRect.Item_Speed = targetRect.Item_Speed;
+                    newRect.Item_Music_State = targetRect.Item_Music_State;
+                    newRect.Item_Music_Number = targetRect.Item_Music_Number;
+                    targetRect.Position.CopyTo(newRect.Position, 0);
+                    newRect._Is_Seted = true;
+                }
+            }
+            else
+            {
+                LoopItemVerLabView targetLoop = _target as LoopItemVerLabView;
+                AddLoopImg_MouseLeftButtonUp(null, null);
+                LoopItemVerLabView newLoop = WorkSpace.Children[WorkSpace.Children.Count - 1] as LoopItemVerLabView;
+                newItem = newLoop;
+                newLoop.Loop_Number = targetLoop.Loop_Number;
+                newLoop.LoopNumberTextBlock.Text = targetLoop.Loop_Number.ToString();
+                for (int i = 0; i < targetLoop.Item_Content; i++)
+                {
+                    ActionRectangle newRect = Creat_In_Loop_Rec(targetLoop.PosesinLoop[i]);
+                    newRect.Item_Number = i;
+                    newRect.Text_Content.Text = (i + 1).ToString();
+                    newLoop.ActionRectangleContainer.Children.Add(newRect);
+                    newLoop.PosesinLoop[i] = newRect;
+                    InkCanvas.SetLeft(newRect, 20);
+                    InkCanvas.SetTop(newRect, 10 + i * 64);
+                }
+                newLoop.Item_Content = targetLoop.Item_Content;
+                newLoop.Loop_Seted = targetLoop.Loop_Seted;
+                newLoop.ActionRectangleContainer.Height = targetLoop.ActionRectangleContainer.Height;
+            }
+            InkCanvas.SetLeft(newItem, InkCanvas.GetLeft(_target) + 20);
+            InkCanvas.SetTop(newItem, InkCanvas.GetTop(_target) + 20);
         }
     }
 }
