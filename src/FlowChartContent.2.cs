@@ -188,6 +188,7 @@ namespace WPFRobotX
         //  打开文件
         private void Menu_Open_File_Clicked(object sender, RoutedEventArgs e)
         {
+            OpenFileImg_MouseLeftButtonUp(sender, null);
         }
         //  保存文件
         private void Menu_Save_Clicked(object sender, RoutedEventArgs e)
@@ -208,7 +209,7 @@ namespace WPFRobotX
                 //  遍历动作队列
                 for (int i = 0; i < 25; i++)
                 {
-                    if (Start_AR[i] == null)                            //  如果动作是空的，向下继续
+                    if (!Start_AR.ContainsKey(i))                       //  如果动作是空的，向下继续
                         continue;
 
                     if (!Start_AR[i].Item_Connected)                    //  如果动作不是连接起来的，向下继续
@@ -566,7 +567,7 @@ namespace WPFRobotX
             //  遍历动作队列
             for (int i = 0; i < 25; i++)
             {
-                if (Start_AR[i] == null)                            //  如果动作是空的，向下继续
+                if (!Start_AR.ContainsKey(i))                       //  如果动作是空的，向下继续
                     continue;
 
                 if (!Start_AR[i].Item_Connected)                    //  如果动作不是连接起来的，向下继续
@@ -1054,8 +1055,7 @@ namespace WPFRobotX
         //  菜单按钮 上传动作数据
         private void Menu_UploadPostions_Click(object sender, RoutedEventArgs e)
         {
-
-
+            UpLoadImg_MouseLeftButtonUp(sender, null);
         }
 
 
