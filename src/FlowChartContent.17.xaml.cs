@@ -26,6 +26,13 @@ namespace WPFRobotX
             {
                 PrimalPositionEditWindow PPEW = new PrimalPositionEditWindow(_serialPort, Proof_Positions, true, Proof_Positions, 0, 0);
                 PPEW.ShowDialog();
+                if (PPEW.Is_Window_Canceled == false)
+                {
+                    for (int i = 0; i < 24; i++)
+                    {
+                        Proof_Positions[i] = PPEW.Downloaded_Primal_Positions[i];
+                    }
+                }
             }
             _serialPort.ReadTimeout = 2000;
         }
@@ -438,6 +445,13 @@ namespace WPFRobotX
             {
                 PrimalJeepPositionEditWindow PPEW = new PrimalJeepPositionEditWindow(_serialPort, Proof_JeepPositions, true, Proof_JeepPositions, 0, 0);
                 PPEW.ShowDialog();
+                if (PPEW.Is_Window_Canceled == false)
+                {
+                    for (int i = 0; i < 24; i++)
+                    {
+                        Proof_JeepPositions[i] = PPEW.Downloaded_Primal_Positions[i];
+                    }
+                }
             }
             _serialPort.ReadTimeout = 2000;
 
