@@ -649,6 +649,30 @@ namespace WPFRobotX
                                     }
                                 }
                             }
+                            else
+                            {
+                                // 处理断掉的Loop循环块
+                                if (templ.Item_Connected == true)
+                                {
+                                    temp_connect = templ._connect_to;
+                                }
+                                else
+                                {
+                                    int mod = 0;
+                                    for (int i3 = 0; i3 < poses.Count; i3++)
+                                    {
+                                        if (poses[i3].number == i)
+                                        {
+                                            mod++;
+                                        }
+                                    }
+                                    if (mod == 1)
+                                    {
+                                        poses.RemoveAt(poses.Count - 1);
+                                    }
+                                    is_connecting = false;
+                                }
+                            }
                         }
                     }   
                 }
