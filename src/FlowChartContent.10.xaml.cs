@@ -305,7 +305,7 @@ namespace WPFRobotX
 			{
 				// Each pass takes index 0 and ends with RemoveAt(0), so the loop runs until every
 				// member is gone. For action blocks the incoming codes are 4 (loop parent) and 1
-				// (action parent), and the outgoing codes are 3 and 1.
+				// (action parent), and the outgoing codes are 2 and 1.
 				while (Multi_Chose_Collection.Count!=0)
 				{
 					UIElement t = Multi_Chose_Collection[0];
@@ -336,7 +336,7 @@ namespace WPFRobotX
 						if (temp0.Item_Connected)
 						{
 							Connector temp1 = temp0._connect_to;
-							if (temp1.ConnectionType == 3)
+							if (temp1.ConnectionType == 2)
 							{
 								LoopItemVerLabView temp2 = temp1.Child as LoopItemVerLabView;
 								temp2._connect_from = new Connector();
