@@ -641,13 +641,14 @@ namespace WPFRobotX
                 if ((item as ActionRectangle).Item_Number > Current_PosItem.Item_Number)
                 {
                     InkCanvas.SetTop(item as ActionRectangle, 10+((item as ActionRectangle).Item_Number-1)*64);
-                    Current_LoopItem.PosesinLoop[Current_LoopItem.Item_Content - 1] = Current_LoopItem.PosesinLoop[Current_LoopItem.Item_Content];
+                    Current_LoopItem.PosesinLoop[(item as ActionRectangle).Item_Number - 1] = item as ActionRectangle;
                     (item as ActionRectangle).Text_Content.Text = (item as ActionRectangle).Item_Number.ToString();                        
 
                     (item as ActionRectangle).Item_Number--;
 
                 }
             }
+            Current_LoopItem.PosesinLoop[Current_LoopItem.Item_Content - 1] = null;
             Current_LoopItem.ActionRectangleContainer.Children.Remove(Current_PosItem);
             Current_LoopItem.Item_Content--;
             if (Current_LoopItem.Item_Content == 0) { Current_LoopItem.Loop_Seted = false; }
