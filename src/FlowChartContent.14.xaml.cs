@@ -135,10 +135,9 @@ namespace WPFRobotX
                         ActionRectangle _test = new ActionRectangle();
 
                         // Looks up the maketostart storyboard from the block's own resources and
-                        // starts it on the block, whose names its targets are; FindResource throws if
-                        // that key is not present.
+                        // starts it. FindResource throws if that key is not present.
                         Storyboard sb = _test.FindResource("maketostart") as Storyboard;
-                        sb.Begin(_test, true);
+                        sb.Begin();
 
                         // Position gets a fresh 24-element array, and CopyTo then copies the
                         // node's whole Pos array into it. Pos therefore must hold at most 24

@@ -137,11 +137,10 @@ namespace WPFRobotX
                         // branch, which is why the dictionary is reached through this.Start_AR
                         // further down.
                         ActionRectangle Start_AR = new ActionRectangle();
-                        // Starts the block's own "maketostart" storyboard on the block, whose names
-                        // its targets are. The as-cast yields null if that resource is not a
-                        // Storyboard.
+                        // Starts the block's own "maketostart" storyboard. The as-cast yields null
+                        // if that resource is not a Storyboard.
                         Storyboard s1 = Start_AR.FindResource("maketostart") as Storyboard;
-                        s1.Begin(Start_AR, true);
+                        s1.Begin();
                         // The start block gets a fresh 24-value array and the whole pose is copied
                         // into it. The other block kinds below copy element by element into the
                         // Position array they already own.
