@@ -335,14 +335,14 @@ namespace WPFRobotX
                 if (Start_AR.ContainsKey(Last_Button_Num))
                 {
                     Start_AR[Last_Button_Num].Is_Start_Item = false;
-                    (Start_AR[Last_Button_Num].FindResource("maketostart") as Storyboard).Remove(Start_AR[Last_Button_Num]);
+                    (Start_AR[Last_Button_Num].FindResource("maketostart") as Storyboard).Remove();
                 }
                 Current_PosItem.Is_Start_Item = true;
                 Current_PosItem._Is_Seted = true;
                 Current_PosItem._Is_Loop_End = true;    //让它可以连接下面的位置
                 Current_PosItem.Item_Belonged = Last_Button_Num;
                 Start_AR[Last_Button_Num] = Current_PosItem;
-                (Current_PosItem.FindResource("maketostart") as Storyboard).Begin(Current_PosItem, true);
+                (Current_PosItem.FindResource("maketostart") as Storyboard).Begin();
             }
         }
 
@@ -356,7 +356,7 @@ namespace WPFRobotX
             {
                 Current_PosItem.Is_Start_Item = false;
                 Start_AR.Remove(Current_PosItem.Item_Belonged);
-                (Current_PosItem.FindResource("maketostart") as Storyboard).Remove(Current_PosItem);
+                (Current_PosItem.FindResource("maketostart") as Storyboard).Remove();
             }
         }
 
