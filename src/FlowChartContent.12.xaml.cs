@@ -162,6 +162,8 @@ namespace WPFRobotX
                 if (Multi_Chose_Collection.Count != 0)
                 {
                     Is_Multi_Chosed = true;
+                    (WorkSpace.ContextMenu.Items[4] as MenuItem).IsEnabled = true;
+                    (WorkSpace.ContextMenu.Items[6] as MenuItem).IsEnabled = true;
                 }
                 Is_Multi_Chosen_Start = false;
             }

@@ -205,9 +205,9 @@ namespace WPFRobotX
                             Connector connector = Current_PosItem._connect_to;
 
                             //被连接项目是循环开始项目
-                            if (connector.ConnectionType == Connector.linkType.direct_to_Loop)
+                            if (connector.ConnectionType == Connector.linkType.to_LoopEnd_key)
                             {
-                                // A downstream loop block reached by direct_to_Loop loses its
+                                // A downstream loop block reached by to_LoopEnd_key loses its
                                 // incoming link.
                                 LoopItemVerLabView child = connector.Child as LoopItemVerLabView;
                                 child._connect_from = new Connector();

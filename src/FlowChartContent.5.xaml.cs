@@ -48,6 +48,7 @@ namespace WPFRobotX
             if (Is_Connected)
                 _serialPort.ReadTimeout = 24000;
             ActionRectangle _inner_sender = sender as ActionRectangle;
+            Current_PosItem = _inner_sender;
                if(!_inner_sender.Is_Special_Item)
                {//这里需要区分是位置信息还是指令信息
 

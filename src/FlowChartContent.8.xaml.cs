@@ -344,6 +344,7 @@ namespace WPFRobotX
                     if (item3.Item_Number > item2.Item_Number)
                     {
                         InkCanvas.SetTop(item3, InkCanvas.GetTop(item3) - 64);
+                        item1.PosesinLoop[item3.Item_Number - 1] = item3;
                         item3.Text_Content.Text = item3.Item_Number.ToString();
                         item3.Item_Number--;
                     }
@@ -431,6 +432,7 @@ namespace WPFRobotX
                 _startPoint = e.GetPosition(this.WorkSpace);
 
                 ItemMoveType = 1;
+                item1.PosesinLoop[item1.Item_Content - 1] = null;
                 item1.Item_Content--;
                 if (item1.Item_Content == 0) { item1.Loop_Seted = false; }
                 item1.ActionRectangleContainer.Height -= 64;
