@@ -52,6 +52,7 @@ namespace WPFRobotX
                 // arrow built below comes from this array and its order.
                 posNodes = shrFileIO.SHRFileLoader(openFileDialog.FileName);
 
+                Menu_Button1.IsChecked = true;
                 // The previous program is discarded before building. Canvas children and ink are
                 // cleared, and all three maps are replaced with empty ones, so blocks from an
                 // earlier file never mix with the new ones.
@@ -63,8 +64,6 @@ namespace WPFRobotX
                 Works_Strokes = new SortedDictionary<int, Stroke[]>();
                 Start_AR = new SortedDictionary<int, ActionRectangle>();
 
-                Menu_Button1.IsChecked = true;
-                
 
                 #region 初始化运动模块显示
                 // X and Y give the canvas spot for the next block of the current group. Every

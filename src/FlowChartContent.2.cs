@@ -91,7 +91,7 @@ namespace WPFRobotX
             ConnectTarget = null;
 
             CurrentLoopItem = new LoopItemVerLabView();
-
+            NewFileImg_MouseLeftButtonUp(sender, null);
 
         }
 
@@ -868,6 +868,7 @@ namespace WPFRobotX
         //  清除按钮
         private void SlimButton_Click(object sender, RoutedEventArgs e)
         {
+            MenuItem_Click(sender, e);
         }
 
         private void WorkspaceViewer_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -986,7 +987,8 @@ namespace WPFRobotX
             }
 
             Canvas.SetTop(Dragger, Top);
-
+            WorkspaceViewer.ScrollToVerticalOffset(Canvas.GetTop(Dragger) * 4000 / MiniMap.ActualHeight);
+            e.Handled = true;
         }
 
         private void MiniMap_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
