@@ -52,6 +52,7 @@ namespace WPFRobotX
                 // follow the dialog's record order.
                 PosData[] posDatas = new PosData[upw.Up_Load_Datas.Length];
                 upw.Up_Load_Datas.CopyTo(posDatas, 0);
+                Menu_Button1.IsChecked = true;
 
                 // The canvas and the three dictionaries are emptied first, so blocks and arrows
                 // from before the upload cannot mix with the rebuilt ones; every key written below
@@ -61,7 +62,6 @@ namespace WPFRobotX
                 Works = new SortedDictionary<int, UIElement[]>();
                 Works_Strokes = new SortedDictionary<int, Stroke[]>();
                 Start_AR = new SortedDictionary<int, ActionRectangle>();
-                Menu_Button1.IsChecked = true;
 
                 // tempx and tempy form a layout cursor: each block is placed at the cursor, and
                 // the cursor then moves down one row. Both are reset for every new workspace.

@@ -269,11 +269,11 @@ namespace WPFRobotX
 
         private void Button_DownLoad_Click(object sender, RoutedEventArgs e)
         {
-            if (this.NumberText.Text.Length > 0)
+            if (UploadPositionWindow.Is_All || this.NumberText.Text.Length > 0)
             {
-                UploadPositionWindow.Is_All = false;
                 this.NumberText.IsEnabled = false;
-                UploadPositionWindow.SelectedNumber = int.Parse(this.NumberText.Text);
+                if (!UploadPositionWindow.Is_All)
+                    UploadPositionWindow.SelectedNumber = int.Parse(this.NumberText.Text);
                 this.Connect_Grid.Visibility = Visibility.Hidden;
                 this.Connect_Progress_Grid.Visibility = Visibility.Visible;
                 this.Option_All.IsEnabled = false;
@@ -310,7 +310,7 @@ namespace WPFRobotX
                         RawDatas[index + 2] == 0xfb &&
                         RawDatas[index + 3] == 0xfb)
                     {
-                        ContinueLoop = false;
+                        index += 4;
                     }
                 }
                 else if (RawDatas[index] == 0xfd)
@@ -442,12 +442,12 @@ namespace WPFRobotX
 
         private void Option_All_Checked(object sender, RoutedEventArgs e)
         {
-
+            UploadPositionWindow.Is_All = true;
         }
 
         private void Option_Spiecify_Checked(object sender, RoutedEventArgs e)
         {
- 
+            UploadPositionWindow.Is_All = false;
         }
         private void NumberText_KeyDown(object sender, KeyEventArgs e)
         {
