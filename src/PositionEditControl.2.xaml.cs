@@ -474,6 +474,26 @@ namespace WPFRobotX
             Extra_Adaptor_Slider22.Width = 250;
             Extra_Adaptor_Slider23.Width = 250;
 
+            Lock0.Visibility = Visibility.Collapsed; Lock0.IsChecked = false;
+            Lock1.Visibility = Visibility.Collapsed; Lock1.IsChecked = false;
+            Lock2.Visibility = Visibility.Collapsed; Lock2.IsChecked = false;
+            Lock3.Visibility = Visibility.Collapsed; Lock3.IsChecked = false;
+            Lock4.Visibility = Visibility.Collapsed; Lock4.IsChecked = false;
+            Lock5.Visibility = Visibility.Collapsed; Lock5.IsChecked = false;
+            Lock6.Visibility = Visibility.Collapsed; Lock6.IsChecked = false;
+            Lock7.Visibility = Visibility.Collapsed; Lock7.IsChecked = false;
+            Lock8.Visibility = Visibility.Collapsed; Lock8.IsChecked = false;
+            Lock9.Visibility = Visibility.Collapsed; Lock9.IsChecked = false;
+            Lock10.Visibility = Visibility.Collapsed; Lock10.IsChecked = false;
+            Lock11.Visibility = Visibility.Collapsed; Lock11.IsChecked = false;
+            Lock12.Visibility = Visibility.Collapsed; Lock12.IsChecked = false;
+            Lock13.Visibility = Visibility.Collapsed; Lock13.IsChecked = false;
+            Lock14.Visibility = Visibility.Collapsed; Lock14.IsChecked = false;
+            Lock15.Visibility = Visibility.Collapsed; Lock15.IsChecked = false;
+            Lock16.Visibility = Visibility.Collapsed; Lock16.IsChecked = false;
+            Lock17.Visibility = Visibility.Collapsed; Lock17.IsChecked = false;
+            Lock18.Visibility = Visibility.Collapsed; Lock18.IsChecked = false;
+
             LeftThighSlider.IsEnabled = true;
             LeftLegSlider.IsEnabled = true;
             LeftAnkleSlider.IsEnabled = true;
@@ -499,25 +519,6 @@ namespace WPFRobotX
             Extra_Adaptor_Slider22.IsEnabled = true;
             Extra_Adaptor_Slider23.IsEnabled = true;
 
-            Lock0.Visibility = Visibility.Collapsed; Lock0.IsChecked = false;
-            Lock1.Visibility = Visibility.Collapsed; Lock1.IsChecked = false;
-            Lock2.Visibility = Visibility.Collapsed; Lock2.IsChecked = false;
-            Lock3.Visibility = Visibility.Collapsed; Lock3.IsChecked = false;
-            Lock4.Visibility = Visibility.Collapsed; Lock4.IsChecked = false;
-            Lock5.Visibility = Visibility.Collapsed; Lock5.IsChecked = false;
-            Lock6.Visibility = Visibility.Collapsed; Lock6.IsChecked = false;
-            Lock7.Visibility = Visibility.Collapsed; Lock7.IsChecked = false;
-            Lock8.Visibility = Visibility.Collapsed; Lock8.IsChecked = false;
-            Lock9.Visibility = Visibility.Collapsed; Lock9.IsChecked = false;
-            Lock10.Visibility = Visibility.Collapsed; Lock10.IsChecked = false;
-            Lock11.Visibility = Visibility.Collapsed; Lock11.IsChecked = false;
-            Lock12.Visibility = Visibility.Collapsed; Lock12.IsChecked = false;
-            Lock13.Visibility = Visibility.Collapsed; Lock13.IsChecked = false;
-            Lock14.Visibility = Visibility.Collapsed; Lock14.IsChecked = false;
-            Lock15.Visibility = Visibility.Collapsed; Lock15.IsChecked = false;
-            Lock16.Visibility = Visibility.Collapsed; Lock16.IsChecked = false;
-            Lock17.Visibility = Visibility.Collapsed; Lock17.IsChecked = false;
-            Lock18.Visibility = Visibility.Collapsed; Lock18.IsChecked = false;
             FreeButtonsGrid.Visibility = Visibility.Hidden;
             EditButtonsGrid.Visibility = Visibility.Visible;
 

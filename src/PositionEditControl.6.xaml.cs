@@ -374,18 +374,19 @@ namespace WPFRobotX
             while (Is_Conntinue)
             {
                 Thread.Sleep(100);
-                if (Is_To_Write && _serialPort != null && Is_Connected && !stopping)
+                SerialPort port = _serialPort;
+                if (Is_To_Write && port != null && Is_Connected && !stopping)
                 {
                     Is_To_Write = false;
                     for (int i = 0; i < 27; i++)
                     {
                         if (i == 21 || i == 22)
                         {
-                            _serialPort.Write(bytesSent, 0, 1);
+                            port.Write(bytesSent, 0, 1);
                         }
                         else
                         {
-                            _serialPort.Write(Adaptor_Positions, i, 1);
+                            port.Write(Adaptor_Positions, i, 1);
                         }
                         Thread.Sleep(10);
                     }

@@ -162,7 +162,7 @@ namespace WPFRobotX
             _serialPort = Com_Port;
             for (int i = 0; i < 24; i++)
             {
-                Lockers[i] = 0x01;
+                Lockers[i] = 0x00;
             }
             LeftThighSlider.Value = Positions[0];
             LeftLegSlider.Value = Positions[1];

@@ -803,6 +803,11 @@ namespace WPFRobotX
 
         private void PositionEditWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (Is_Conntinue)
+            {
+                Is_Conntinue = false;
+                Is_Window_Canceled = true;
+            }
         }
 
         private void ModelView_MouseWheel(object sender, MouseWheelEventArgs e)
