@@ -298,11 +298,10 @@ namespace WPFRobotX
         /// </summary>
         private void TranslateRawData()
         {
-            bool ContinueLoop = true;
             int index = 0;
             Collection<FlowChartContent.PosData> upload_datas = new Collection<FlowChartContent.PosData>();
             int number = -1;
-            while (ContinueLoop && index < RawDatas.Length)
+            while (index < RawDatas.Length)
             {
                 if (RawDatas[index] == 0xfb)
                 {//不是POS数据的开头
