@@ -301,7 +301,7 @@ namespace WPFRobotX
             int index = 0;
             Collection<FlowChartContent.PosData> upload_datas = new Collection<FlowChartContent.PosData>();
             int number = -1;
-            while (index < RawDatas.Length)
+            while (index + 3 < RawDatas.Length)
             {
                 if (RawDatas[index] == 0xfb)
                 {//不是POS数据的开头
@@ -320,7 +320,7 @@ namespace WPFRobotX
                     {
                         number = RawDatas[index + 5] * 256 + RawDatas[index + 6];
                         index += 7;
-                        while (index < RawDatas.Length)
+                        while (index + 3 < RawDatas.Length)
                         {
                             if (RawDatas[index] == 0xfb &&
                                 RawDatas[index + 1] == 0xfb &&
