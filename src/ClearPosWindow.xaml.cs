@@ -45,6 +45,11 @@ namespace WPFRobotX
         }
         void backgroundworker_Read_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             Complete_Grid.Visibility = Visibility.Visible;
             Connect_Progress_Grid.Visibility = Visibility.Hidden;
             Connect_Label.Text = "擦除完成";
@@ -57,13 +62,19 @@ namespace WPFRobotX
 
         void backgroundworker_Down_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             backgroundworker_Read.RunWorkerAsync();
         }
 
         void backgroundworker_Read_DoWork(object sender, DoWorkEventArgs e)
         {
+            BackgroundWorker worker = sender as BackgroundWorker;
             bool Is_Completed = false;
-            while (!Is_Completed)
+            while (!Is_Completed && !worker.CancellationPending)
             {
                 int message = 0;
                 try
@@ -123,6 +134,16 @@ namespace WPFRobotX
         private void Complete_Button_Click( object sender,RoutedEventArgs e)
         {
             this.Close();
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            _serialport.DataReceived -= _serialport_DataReceived;
+            backgroundworker_Down.RunWorkerCompleted -= backgroundworker_Down_RunWorkerCompleted;
+            backgroundworker_Read.RunWorkerCompleted -= backgroundworker_Read_RunWorkerCompleted;
+            backgroundworker_Read.WorkerSupportsCancellation = true;
+            backgroundworker_Read.CancelAsync();
+            base.OnClosed(e);
         }
     }
 }
