@@ -65,6 +65,11 @@ namespace WPFRobotX
         private void Cancel_Click(object sender, RoutedEventArgs e)
         {
             Is_Cannceled = true;
+            _continue = false;
+            if (_serialPort != null && !string.IsNullOrEmpty(Serial_Name))
+            {
+                _serialPort.Close();
+            }
             this.Close();
         }
 
@@ -97,8 +102,19 @@ namespace WPFRobotX
                 _serialPort.DataReceived += new SerialDataReceivedEventHandler(_serialPort_DataReceived);
                 _serialPort.ReadTimeout = 4000 * 6;
                 _serialPort.WriteTimeout = 2000 * 6;
-                _serialPort.Open();
+                try
+                {
+                    _serialPort.Open();
+                }
+                catch (Exception ex)
+                {
+                    Connect_Label.Text = ex.Message;
+                    Connect_Progress_Grid.Visibility = Visibility.Hidden;
+                    Connect_Grid.Visibility = Visibility.Visible;
+                    return;
+                }
                 _serialPort.DiscardInBuffer();
+                Is_Connect_Canceled = false;
                 _continue = true;
                 backgroundWorker2.RunWorkerAsync();//开始读初始位置
                 backgroundWorker1.RunWorkerAsync();
@@ -124,6 +140,7 @@ namespace WPFRobotX
             _continue = true;
             int i = 0;
             Is_Connected = false;
+            Current_Thread = Thread.CurrentThread;
             while (_continue)
             {
                 try
@@ -336,13 +353,13 @@ namespace WPFRobotX
                     {
                         Is_Connected = true;
                     }
-                    if (Is_Connected && i < 48)
+                    if (Is_Connected && i < 49)
                     {
                         Data[i] = message;
                         ++i;
                         worker.ReportProgress(i * 4, i);
                     }
-                    if (i == 48)
+                    if (i == 49)
                     {
                         _continue = false;
                         Is_Completed = true;
@@ -392,7 +409,7 @@ namespace WPFRobotX
                 {
                     _serialPort.Close();
                     Current_Thread.Abort();
-                    if (Current_Thread2.IsBackground)
+                    if (Current_Thread2.IsBackground && backgroundWorker2.IsBusy)
                     {
                         Current_Thread2.Abort();
                         backgroundWorker2 = new BackgroundWorker();//因为连接会话终止导致backgroundworker2挂起，所以需要新增加一个线程使之继续，但是Abort并不会让线程取消
@@ -402,6 +419,9 @@ namespace WPFRobotX
                     backgroundWorker1.DoWork += new DoWorkEventHandler(backgroundWorker1_DoWork);
                     backgroundWorker1.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker1_RunWorkerCompleted);
                     backgroundWorker1.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker1_ProgressChanged);
+                    backgroundWorker4 = new BackgroundWorker();
+                    backgroundWorker4.DoWork += new DoWorkEventHandler(backgroundWorker4_DoWork);
+                    backgroundWorker4.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker4_RunWorkerCompleted);
                     _continue = false;
                     Connect_Label.Text = "请从端口列表中选择一个链接";
                     Connect_Progress_Grid.Visibility = Visibility.Hidden;
