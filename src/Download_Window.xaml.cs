@@ -150,6 +150,8 @@ namespace WPFRobotX
                     else
                     {
                         MessageBox.Show("COM Port is Closed!");
+                        Connect_Grid.Visibility = Visibility.Visible;
+                        Connect_Progress_Grid.Visibility = Visibility.Hidden;
                     }
                 }
             }
@@ -177,6 +179,12 @@ namespace WPFRobotX
                     }
                     backgroundWorker1.RunWorkerAsync();
                 }
+                else
+                {
+                    MessageBox.Show("COM Port is Closed!");
+                    Connect_Grid.Visibility = Visibility.Visible;
+                    Connect_Progress_Grid.Visibility = Visibility.Hidden;
+                }
             } 
         }
 
@@ -187,6 +195,13 @@ namespace WPFRobotX
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show("Download Failed! " + e.Error.Message);
+                Connect_Grid.Visibility = Visibility.Visible;
+                Connect_Progress_Grid.Visibility = Visibility.Hidden;
+                return;
+            }
             backgroundWorker2.RunWorkerAsync();
         }
 
@@ -233,7 +248,7 @@ namespace WPFRobotX
                         }
                         if (time_out_count == 10)  // Time out
                         {
-                            return;
+                            throw new TimeoutException("No acknowledgement received.");
                         }
                     }
                     Is_Receive_Finished = false;
@@ -270,7 +285,7 @@ namespace WPFRobotX
                 if (Poses[index].number != temp_flag)
                 {
                     temp_flag = Poses[index].number;
-                    POSES_Numbers[temp_flag] = 1;
+                    POSES_Numbers[temp_flag]++;
                 }
                 else
                 {
@@ -379,6 +394,7 @@ namespace WPFRobotX
                         OutputDatas_Temp[Data_index][33] = (byte)Poses[index2].Delay;
                         switch(Poses[index2].Music_State)
                         {
+                            case 1:
                             case 2:
                                 OutputDatas_Temp[Data_index][34] = (byte)(Poses[index2].Music_Number / 256);
                                 OutputDatas_Temp[Data_index][35] = (byte)(Poses[index2].Music_Number % 256);
@@ -441,7 +457,7 @@ namespace WPFRobotX
                 if (Poses[index].number != temp_flag)
                 {
                     temp_flag = Poses[index].number;
-                    POSES_Numbers[temp_flag] = 1;
+                    POSES_Numbers[temp_flag]++;
                 }
                 else
                 {
