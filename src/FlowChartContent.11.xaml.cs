@@ -1992,18 +1992,18 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
                                         // Remembered in Last_Down_Stroke so the next move removes
                                         // this outgoing route.
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
 
                                     }
                                     else
@@ -2104,18 +2104,18 @@ namespace WPFRobotX
 
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
                                         // The leftward outgoing route is tracked in
                                         // Last_Down_Stroke.
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                 }
@@ -2218,18 +2218,18 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
                                         // The upward outgoing route is tracked in
                                         // Last_Down_Stroke.
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                     else
@@ -2320,18 +2320,18 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
                                         // The downward outgoing route is tracked for removal on
                                         // the next move.
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
 
@@ -2449,16 +2449,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
 
                                     }
                                     else
@@ -2555,16 +2555,16 @@ namespace WPFRobotX
 
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                 }
@@ -2663,16 +2663,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                     else
@@ -2765,19 +2765,19 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_rec._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_rec._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_rec._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
                                         // Ends the outgoing re-route for a moved ActionRectangle.
                                         // The loop drag below repeats the same steps for a
                                         // LoopItemVerLabView.
-                                        Last_Down_Stroke = temp_rec._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
 
@@ -3825,16 +3825,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
 
                                     }
                                     else
@@ -3928,16 +3928,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                 }
@@ -4035,16 +4035,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                     else
@@ -4133,16 +4133,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
 
@@ -4255,16 +4255,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
 
                                     }
                                     else
@@ -4356,16 +4356,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                 }
@@ -4462,16 +4462,16 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
 
                                     else
@@ -4558,17 +4558,17 @@ namespace WPFRobotX
                                             points_A.Add(Cursor2_End);
                                         }
 
-                                        temp_loop._connect_from.ConnectorStroke = new Stroke(points_A);
+                                        _Item_Connected_To.ConnectorStroke = new Stroke(points_A);
 
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Height = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Width = 4;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
-                                        temp_loop._connect_from.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Height = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Width = 4;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.Color = Colors.Aqua;
+                                        _Item_Connected_To.ConnectorStroke.DrawingAttributes.IsHighlighter = true;
 
-                                        WorkSpace.Strokes.Add(temp_loop._connect_from.ConnectorStroke);
+                                        WorkSpace.Strokes.Add(_Item_Connected_To.ConnectorStroke);
 
                                         // Remembered in Last_Down_Stroke. The drag pass ends here.
-                                        Last_Down_Stroke = temp_loop._connect_from.ConnectorStroke;
+                                        Last_Down_Stroke = _Item_Connected_To.ConnectorStroke;
                                     }
                                 }
 
