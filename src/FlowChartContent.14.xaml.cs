@@ -517,7 +517,7 @@ namespace WPFRobotX
                                     isfirstLaterAction = true;
                                 }
 
-                                LoopStart = true;
+                                LoopStart = !posNodes[i].Is_Loop_End;
                             }
                             else
                             {
