@@ -474,7 +474,7 @@ namespace WPFRobotX
                                 Is_ItemConnectLoop = true;
                             }
 
-                            Is_loop_Flag = true;
+                            Is_loop_Flag = false;
                             continue;
                         }
                         else if (posDatas[i].Pos == null)
