@@ -176,7 +176,7 @@ namespace WPFRobotX
                     NumberContainer.Children.Add(Current_MiniNumber);//装载到可视容器  
                 }
             }
-            else if ((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || (e.Key >= Key.D0 && e.Key <= Key.D9))
+            else if (((e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9) || (e.Key >= Key.D0 && e.Key <= Key.D9)) && (Keyboard.Modifiers & ModifierKeys.Shift) == 0)
             {
 
                 e.Handled = false;
