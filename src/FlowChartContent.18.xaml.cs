@@ -101,7 +101,7 @@ namespace WPFRobotX
                 }
                 if (temp == 24 && count != 0)
                 {
-                    voidCount += count + 1;
+                    voidCount = Math.Max(voidCount, count + 1);
                 }
                 if (voidCount != 0)
                 {
