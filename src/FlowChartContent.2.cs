@@ -733,7 +733,11 @@ namespace WPFRobotX
                                     //****************    循环中的动作方块，将数据装入存储队列中 ********************************    
                                     //************************************************************************************************
 
-                                    for (int j = 1; j < Pos_Number - 1; j++)
+                                    int Last_Set = TempLoop.Item_Content - 1;
+                                    while (Last_Set > 0 && !TempLoop.PosesinLoop[Last_Set]._Is_Seted)
+                                        Last_Set--;
+
+                                    for (int j = 1; j < Last_Set; j++)
                                     {
                                         ActionRectangle TempRect = TempLoop.PosesinLoop[j];
 
@@ -765,7 +769,7 @@ namespace WPFRobotX
                                     //****************    循环尾部的动作方块，将数据装入存储队列中 ********************************    
                                     //************************************************************************************************
 
-                                    ActionRectangle Temp = TempLoop.PosesinLoop[Pos_Number - 1];
+                                    ActionRectangle Temp = TempLoop.PosesinLoop[Last_Set];
 
                                     PosData TempPos1 = new PosData();                        //  生成一个新的PosData
                                     TempPos1.Is_Loop_End = true;
