@@ -172,8 +172,8 @@ namespace WPFRobotX
                     }
                     if (_inner_sender._Loop_Connector.Count != 0)
                     {
-                        if (Rectangle_LoopConnector_Collection.Count != 0)//[CORE]连接队列不为空则清空
-                            Rectangle_LoopConnector_Collection.Clear();
+                        if (Rectangle_LoopConnector_Collection.Count != 0)//[CORE]连接队列不为空则解除对原节点队列的引用
+                            Rectangle_LoopConnector_Collection = null;
 
                         Rectangle_LoopConnector_Collection = _inner_sender._Loop_Connector;
                     }
@@ -223,7 +223,7 @@ namespace WPFRobotX
                         if (_inner_sender_another._Loop_Connector.Count != 0)
                         {
                             if (Rectangle_LoopConnector_Collection.Count != 0)
-                                Rectangle_LoopConnector_Collection.Clear();
+                                Rectangle_LoopConnector_Collection = null;
 
                             Rectangle_LoopConnector_Collection = _inner_sender_another._Loop_Connector;
                         }
