@@ -226,6 +226,14 @@ namespace WPFRobotX
                             InkCanvas.SetLeft(item, X);
                             InkCanvas.SetTop(item, Y);
                         }
+                        var movedPoint1 = this.Multi_Choose_Point1;
+                        movedPoint1.X += dx;
+                        movedPoint1.Y += dy;
+                        this.Multi_Choose_Point1 = movedPoint1;
+                        var movedPoint2 = this.Multi_Choose_Point2;
+                        movedPoint2.X += dx;
+                        movedPoint2.Y += dy;
+                        this.Multi_Choose_Point2 = movedPoint2;
                         //生成一个临时队列，遍历队列，发现有从父联想块出来的连接器，
                         //如果发现被选中集合中也有它所指向的子联想块，
                         //则将该连接器重新连接到子联想块上
@@ -880,11 +888,11 @@ namespace WPFRobotX
                                                 else
                                                 {
                                                     // Straight route to a marker on the right: the end
-                                                    // is 100 short of the marker's centre X. A marker
-                                                    // centred at (420, 137) gives Line_End (320, 127)
-                                                    // and barbs at (314, 124) and (314, 130), so the
+                                                    // is 120 short of the marker's centre X. A marker
+                                                    // centred at (420, 137) gives Line_End (300, 127)
+                                                    // and barbs at (294, 124) and (294, 130), so the
                                                     // head points right.
-                                                    this.Line_End.X -= 100;
+                                                    this.Line_End.X -= 120;
                                                     this.Cursor1_Start = this.Line_End;
                                                     this.Cursor2_Start = this.Line_End;
                                                     this.Cursor1_End.Y = this.Line_End.Y - 3;
@@ -2433,10 +2441,10 @@ namespace WPFRobotX
                                                 else
                                                 {
                                                     // Straight route to the right: a marker centred at
-                                                    // (648, 337) gives Line_End (548, 327), 100 short of
-                                                    // its centre, with barbs at (542, 324) and (542,
+                                                    // (648, 337) gives Line_End (528, 327), 120 short of
+                                                    // its centre, with barbs at (522, 324) and (522,
                                                     // 330).
-                                                    this.Line_End.X -= 100;
+                                                    this.Line_End.X -= 120;
                                                     this.Cursor1_Start = this.Line_End;
                                                     this.Cursor2_Start = this.Line_End;
                                                     this.Cursor1_End.Y = this.Line_End.Y - 3;
