@@ -1018,10 +1018,9 @@ namespace WPFRobotX
                                     StylusPoint initend = endpoint;
 
                                     // This downward case compares the horizontal offset with half
-                                    // of (_Note_Stick_Height minus _Note_Stick_With), the value
-                                    // used between rectangles. The other three loop-parent
-                                    // directions use _Loop_Stick_Height.
-                                    if (Math.Abs(pare_origin.X - this_origin.X) > ((_Note_Stick_Height - _Note_Stick_With) / 2))
+                                    // of (_Loop_Stick_Height minus _Note_Stick_With), the loop
+                                    // threshold used by the other three loop-parent directions.
+                                    if (Math.Abs(pare_origin.X - this_origin.X) > ((_Loop_Stick_Height - _Note_Stick_With) / 2))
                                     {
                                         if (this_origin.X > pare_origin.X)
                                         {
