@@ -829,10 +829,9 @@ namespace WPFRobotX
 
                             StylusPointCollection stylusPoints = new StylusPointCollection();
 
-                            // The bend threshold here is 20 rather than 40. So a horizontal gap of
-                            // 30 gives a bent path in this case, but a straight line in the
-                            // downward case below.
-                            if (Math.Abs(StartPoint.X - EndPoint.X) > 20) // not a line
+                            // Bends into a horizontal second leg when the horizontal gap is over
+                            // 40, the same threshold as in the downward case below.
+                            if (Math.Abs(StartPoint.X - EndPoint.X) > 40) // not a line
                             {
                                 if (EndPoint.X > StartPoint.X)
                                 {
