@@ -10,7 +10,7 @@ namespace WPFRobotX
     /// </summary>
     public partial class InstructPosWindow : Window
     {
-        public bool Is_Canceled = false;
+        public bool Is_Canceled = true;
         public int Instruct_Pos_Number = -1;
 
         public int Music_Bit = 1028;
@@ -260,7 +260,7 @@ namespace WPFRobotX
                     if (Music_Select_Text_Box_H.Text != "")
                     {
                         Music_Bit = int.Parse(Music_Select_Text_Box_H.Text);
-                        if (Music_Bit > 65535)
+                        if (Music_Bit < 0 || Music_Bit > 65535)
                         {
                             Music_Bit = 0;
                             MessageBox.Show("Wrong Music Code!");
@@ -278,7 +278,7 @@ namespace WPFRobotX
                     if (Music_Select_Text_Box_L.Text != "")
                     {
                         Music_Bit = int.Parse(Music_Select_Text_Box_L.Text);
-                        if (Music_Bit > 32767)
+                        if (Music_Bit < 0 || Music_Bit > 32767)
                         {
                             Music_Bit = 0;
                             MessageBox.Show("Wrong Music Code!");
