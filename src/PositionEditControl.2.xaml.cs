@@ -110,7 +110,12 @@ namespace WPFRobotX
         {
             if (SpeedTextBox.Text != string.Empty)
             {
-                int insertedValue = Int32.Parse(SpeedTextBox.Text);
+                int insertedValue = 0;
+                if (!Int32.TryParse(SpeedTextBox.Text, out insertedValue))
+                {
+                    insertedValue = (int)SpeedSlider.Value;
+                    SpeedTextBox.Text = insertedValue.ToString();
+                }
                 if (insertedValue > 100)
                 {
                     insertedValue = 100;
@@ -128,7 +133,12 @@ namespace WPFRobotX
         {
             if (TimeTextBox.Text != string.Empty)
             {
-                int insertedValue = Int32.Parse(TimeTextBox.Text);
+                int insertedValue = 0;
+                if (!Int32.TryParse(TimeTextBox.Text, out insertedValue))
+                {
+                    insertedValue = (int)TimeSlider.Value;
+                    TimeTextBox.Text = insertedValue.ToString();
+                }
                 if (insertedValue > 100)
                 {
                     insertedValue = 100;
