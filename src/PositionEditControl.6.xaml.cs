@@ -378,6 +378,8 @@ namespace WPFRobotX
                 if (Is_To_Write && port != null && Is_Connected && !stopping)
                 {
                     Is_To_Write = false;
+                    try
+                    {
                     for (int i = 0; i < 27; i++)
                     {
                         if (i == 21 || i == 22)
@@ -389,6 +391,11 @@ namespace WPFRobotX
                             port.Write(Adaptor_Positions, i, 1);
                         }
                         Thread.Sleep(10);
+                    }
+                    }
+                    catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.InvalidOperationException ||
+                        ex is System.TimeoutException || ex is System.UnauthorizedAccessException)
+                    {
                     }
                     if (Adaptor_Positions[26] == 50)
                     {
