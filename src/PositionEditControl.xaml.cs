@@ -39,6 +39,9 @@ namespace WPFRobotX
                 {
                     FreeModeWorker.WorkerReportsProgress = true;
 
+                    FreeModeWorker.DoWork -= new DoWorkEventHandler(FreeModeWorker_DoWork);
+                    FreeModeWorker.ProgressChanged -= new ProgressChangedEventHandler(FreeModeWorker_ProgressChanged);
+                    FreeModeWorker.RunWorkerCompleted -= new RunWorkerCompletedEventHandler(FreeModeWorker_RunWorkerCompleted);
                     FreeModeWorker.DoWork += new DoWorkEventHandler(FreeModeWorker_DoWork);
                     FreeModeWorker.ProgressChanged += new ProgressChangedEventHandler(FreeModeWorker_ProgressChanged);
                     FreeModeWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(FreeModeWorker_RunWorkerCompleted);
