@@ -785,6 +785,11 @@ namespace WPFRobotX
                 Downloaded_Primal_Positions[i] = OutputData[i + 2];
             }
 
+            if (!Is_Connected)
+            {
+                Close();
+                return;
+            }
             backgroundworker1.RunWorkerAsync();
             TitleText.Text = "下载中，请稍候";
             IsEnabled = false;
@@ -804,6 +809,10 @@ namespace WPFRobotX
 
         private void backgroundworker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Is_Window_Canceled = true;
+            }
             Close();
         }
 
