@@ -755,6 +755,11 @@ namespace WPFRobotX
             {
                 Downloaded_Primal_Positions[i] = OutputData[i + 2];
             }
+            if (!Is_Connected)
+            {
+                Close();
+                return;
+            }
             backgroundworker1.RunWorkerAsync();
             TitleText.Text = "下载中，请稍候";
             this.IsEnabled = false;
@@ -774,6 +779,10 @@ namespace WPFRobotX
         
         private void backgroundworker2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                Is_Window_Canceled = true;
+            }
             Close();
         }
 
