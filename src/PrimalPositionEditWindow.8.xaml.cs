@@ -38,6 +38,15 @@ namespace WPFRobotX
             // Motor_Positions must be assigned before this runs and must hold at least 100 bytes,
             // because indices 0–4, 8, 9–28 and 80–99 are written. Convert.ToByte throws on text
             // that is not a whole number from 0 to 255.
+            byte parsed;
+            for (int i = 0; i < 26; i++)
+            {
+                if ((i < 20 && !byte.TryParse(_Adjust_Value[i].Text, out parsed)) || !byte.TryParse(Textbox_Defaults[i].Text, out parsed))
+                {
+                    MessageBox.Show("Each value must be a whole number from 0 to 255.");
+                    return;
+                }
+            }
             for (int i = 0; i < 20; i++)
             {
                 Adaptor_Positions[i] = Convert.ToByte(_Adjust_Value[i].Text);
