@@ -27,8 +27,8 @@ namespace WPFRobotX
 		private static bool _continue = false;
 		private static SerialPort _serialPort;
 		/// <summary>
-		/// These flags and Data are static, so their values carry over to a retry or to a later
-		/// instance of the window.
+		/// These flags and Data are static, so their values carry over to a later instance of the
+		/// window; Connect_Click clears Is_Connected before each read.
 		/// </summary>
 		private static bool Is_Connected = false;
 		private static bool Is_Completed = false;
@@ -99,7 +99,18 @@ namespace WPFRobotX
 				// stops with Is_Completed false.
 				_serialPort.ReadTimeout = 12000;
 				_serialPort.WriteTimeout = 12000;
-				_serialPort.Open();
+				try
+				{
+					_serialPort.Open();
+				}
+				catch (Exception ex)
+				{
+					Progress_Label.Text = ex.Message;
+					ProgressGrid.Visibility = Visibility.Hidden;
+					ButtonGrid.Visibility = Visibility.Visible;
+					return;
+				}
+				Is_Connected = false;
 				_continue = true;
 				// The sender starts first and the reader right after, so reading is under way
 				// while the polling writes go out.
