@@ -60,15 +60,14 @@ namespace WPFRobotX
                 protect_flag[i1] = false;
             }
 
-            // Counts rows per action number over consecutive runs: when the number changes the
-            // count restarts at 1, so the count kept is that of the number's last run. Numbers are
+            // Counts rows per action number across all of its runs. Numbers are
             // used as array indexes and must be below MaxNumber.
             for (i1 = 0; i1 < OutputData.Length; i1++)
             {
                 if (OutputData[i1].number != Old_Serial)
                 {
                     Old_Serial = OutputData[i1].number;
-                    Have_Move_Number[Old_Serial] = 1;
+                    Have_Move_Number[Old_Serial]++;
                 }
                 else
                 {
@@ -112,7 +111,7 @@ namespace WPFRobotX
             }
             Old_Serial = -1;
             // Builds one text line per row of a flagged number. N, the slot within that number's
-            // buffer, restarts at 0 each time the number changes.
+            // buffer, resumes at its first free slot each time the number changes.
             for (i1 = 0; i1 < OutputData.Length; i1++)
             {
                 if (protect_flag[OutputData[i1].number] == true)
@@ -120,7 +119,7 @@ namespace WPFRobotX
                     if (Old_Serial != OutputData[i1].number)
                     {
                         Old_Serial = OutputData[i1].number;
-                        N = 0;
+                        N = Array.IndexOf(actionbuffer[Old_Serial], null);
                     }
                     // The leading space marks the line as an action line for the loader; the first
                     // fields are 253, 1 and the action number.
@@ -302,7 +301,7 @@ namespace WPFRobotX
                 if (OutputData[i1].number != Old_Serial)
                 {
                     Old_Serial = OutputData[i1].number;
-                    Have_Move_Number[Old_Serial] = 1;
+                    Have_Move_Number[Old_Serial]++;
                 }
                 else
                 {
@@ -338,7 +337,7 @@ namespace WPFRobotX
                     if (Old_Serial != OutputData[i1].number)
                     {
                         Old_Serial = OutputData[i1].number;
-                        N = 0;
+                        N = Array.IndexOf(actionbuffer[Old_Serial], null);
                     }
                     string String = " ";
                     String += "253" + "  " + "1" + "  " + OutputData[i1].number.ToString() + "  ";
@@ -476,6 +475,8 @@ namespace WPFRobotX
             System.Collections.ObjectModel.Collection<int[]> LinesWithFinal = new System.Collections.ObjectModel.Collection<int[]>();
             string tempStr;//临时字符串
             bool IsAction = false;//是否为动作值
+            try
+            {
             while (!sr.EndOfStream)
             {
                 tempStr = sr.ReadLine();//提取一行
@@ -514,7 +515,11 @@ namespace WPFRobotX
                 }
 
             }
-            sr.Close();//关闭打开的动作组文件
+            }
+            finally
+            {
+                sr.Close();//关闭打开的动作组文件
+            }
             FlowChartContent.PosData[] ActionGroup = new FlowChartContent.PosData[LinesWithFinal.Count];//创建一个动作PosData[]的数组,数组长度为包含动作集的链表长度
             int i = 0;
             int Last = 0;//上一个数的值
