@@ -579,10 +579,17 @@ namespace WPFRobotX
                 if (Is_To_Write && _serialPort.IsOpen && Is_Connected)
                 {
                     Is_To_Write = false;
+                    try
+                    {
                     for (int i = 0; i < 27; i++)
                     {
                         _serialPort.Write(PrimalJeepPositionEditWindow.Adaptor_Positions, i, 1);
                         Thread.Sleep(10);
+                    }
+                    }
+                    catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.InvalidOperationException ||
+                        ex is System.TimeoutException || ex is System.UnauthorizedAccessException)
+                    {
                     }
                 }
             }

@@ -424,10 +424,17 @@ namespace WPFRobotX
                 {
                     Is_To_Write = false;
 
+                    try
+                    {
                     for (int count = 0; count < 27; count++)
                     {
                         _serialPort.Write(Adaptor_Positions, count, 1);
                         Thread.Sleep(10);
+                    }
+                    }
+                    catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.InvalidOperationException ||
+                        ex is System.TimeoutException || ex is System.UnauthorizedAccessException)
+                    {
                     }
                 }
             }
