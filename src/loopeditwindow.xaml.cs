@@ -16,9 +16,9 @@ namespace WPFRobotX
     public partial class LoopEditWindow : Window
     {
         /// <summary>
-        /// Set only by the cancel button; Loop_Number stays 0 unless confirm was pressed.
+        /// Cleared only by the confirm button, so closing with the title bar's X counts as cancel.
         /// </summary>
-        public bool Is_Canceled = false;
+        public bool Is_Canceled = true;
         public int Loop_Number = 0;
 
         public LoopEditWindow()
@@ -73,6 +73,7 @@ namespace WPFRobotX
         private void ConfirmButton_Click_Handler(object sender, RoutedEventArgs e)
         {
             Loop_Number = Int32.Parse(LoopTextBox.Text);
+            this.Is_Canceled = false;
             this.Close();
         }
 
