@@ -40,7 +40,7 @@ namespace WPFRobotX
         {
             InitializeComponent();
             this.Serial_Name = "";
-            Is_Cannceled = false;
+            Is_Cannceled = true;
             Com_List.SelectionMode = SelectionMode.Single;
             string[] Port_Names;
             Port_Names = SerialPort.GetPortNames();

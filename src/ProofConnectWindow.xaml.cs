@@ -43,7 +43,7 @@ namespace WPFRobotX
 		{
 			this.InitializeComponent();
 			this.Serial_Name = "";
-			this.Is_Cannceled = false;
+			this.Is_Cannceled = true;
 			//初始化串口
 			this.Com_List.SelectionMode = SelectionMode.Single;
 			// Only ports present when the window opens are listed; a port added later appears only
