@@ -2470,11 +2470,11 @@ namespace WPFRobotX
                                         Line_End = new StylusPoint(End.X, Line_Start.Y);
 
 
-                                        // This branch bends when the vertical gap is above 20.
+                                        // This branch bends when the vertical gap is above 40.
                                         // Example: Start (548,27), End (220,150) give Line_Start
                                         // (500,27), Line_End (220,27), and a tip on the loop's top
                                         // edge at (220,50).
-                                        if (Math.Abs(Start.Y - End.Y) > 20)
+                                        if (Math.Abs(Start.Y - End.Y) > 40)
                                         {
                                             if (End.Y > Start.Y)
                                             {
@@ -2836,9 +2836,9 @@ namespace WPFRobotX
 
                                         StylusPointCollection points_A = new StylusPointCollection();
 
-                                        // The threshold is 20 in this branch. In the example the
+                                        // The threshold is 40 in this branch. In the example the
                                         // gap of 273 is above it and the loop is lower.
-                                        if (Math.Abs(Start.Y - End.Y) > 20)
+                                        if (Math.Abs(Start.Y - End.Y) > 40)
                                         {
                                             if (End.Y > Start.Y)
                                             {
