@@ -450,8 +450,8 @@ namespace WPFRobotX
         }
         private void NumberText_KeyDown(object sender, KeyEventArgs e)
         {
-            if((e.Key >= Key.D0 && e.Key <= Key.D9)||
-                (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9))
+            if(((e.Key >= Key.D0 && e.Key <= Key.D9)||
+                (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9)) && (Keyboard.Modifiers & ModifierKeys.Shift) == 0)
             {
                 e.Handled = false;
             }
