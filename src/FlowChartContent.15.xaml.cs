@@ -599,8 +599,11 @@ namespace WPFRobotX
                                             poses.Add(temp_save3);
                                         }
                                     }
+                                    int Last_Set = templ.Item_Content - 1;
+                                    while (Last_Set > 0 && !templ.PosesinLoop[Last_Set]._Is_Seted)
+                                        Last_Set--;
                                     // 处理循环中间值
-                                    for (int i2 = 1; i2 < num_setpos - 1; i2++)
+                                    for (int i2 = 1; i2 < Last_Set; i2++)
                                     {
                                         ActionRectangle temp2 = templ.PosesinLoop[i2] as ActionRectangle;
                                         PosData temp_save3 = new PosData();
@@ -621,7 +624,7 @@ namespace WPFRobotX
                                         }
                                     }
                                     // 末尾
-                                    ActionRectangle temp3 = templ.PosesinLoop[num_setpos - 1] as ActionRectangle;
+                                    ActionRectangle temp3 = templ.PosesinLoop[Last_Set] as ActionRectangle;
                                     PosData temp_save5 = new PosData();
                                     temp_save5.Is_Loop_End = true;
                                     temp_save5.number = who;
