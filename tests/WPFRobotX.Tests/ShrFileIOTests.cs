@@ -6,7 +6,8 @@ using Xunit;
 namespace WPFRobotX.Tests
 {
     // The save-.shr and open-.shr jobs, called as the main window calls them
-    // (FlowChartContent.2.cs:551, .15:319 save; .14:53 open).
+    // (FlowChartContent.MenuAndMiniMap.cs and FlowChartContent.ToolbarConnectSaveDownload.cs save;
+    // FlowChartContent.OpenFile.cs opens).
     public class ShrFileIOTests
     {
         const string Closing = "253  253  254  ";
