@@ -461,11 +461,11 @@ namespace WPFRobotX
                         Moveitem.Position.CopyTo(NewRectangle.Position, 0); 
                         NewRectangle._Is_Seted = true;
                     }
-                    NewRectangle.MouseDoubleClick += new MouseButtonEventHandler(this._test_MouseDoubleClick);
+                    NewRectangle.MouseDoubleClick += new MouseButtonEventHandler(this.InLoopRect_MouseDoubleClick);
                     NewRectangle.PreviewMouseDown += new MouseButtonEventHandler(this.NewRect_PreviewMouseDown);
 
-                    NewRectangle.MouseLeftButtonUp += new MouseButtonEventHandler(this._test_MouseLeftButtonUp);
-                    NewRectangle.MouseLeftButtonDown += new MouseButtonEventHandler(this._test_MouseLeftButtonDown);
+                    NewRectangle.MouseLeftButtonUp += new MouseButtonEventHandler(this.InLoopRect_MouseLeftButtonUp);
+                    NewRectangle.MouseLeftButtonDown += new MouseButtonEventHandler(this.InLoopRect_MouseLeftButtonDown);
 
                     ContextMenu NewRectContextMenu = new ContextMenu();
                     DropShadowEffect dropShadowEffect2 = new DropShadowEffect();
@@ -507,7 +507,7 @@ namespace WPFRobotX
             }
         }
 
-        private void _test_MouseDoubleClick(object sender, MouseButtonEventArgs e) 
+        private void InLoopRect_MouseDoubleClick(object sender, MouseButtonEventArgs e) 
         {
             _isdragout = false;
             _isDragging = false;
@@ -602,7 +602,7 @@ namespace WPFRobotX
         
         }
 
-        private void _test_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) 
+        private void InLoopRect_MouseLeftButtonDown(object sender, MouseButtonEventArgs e) 
         {
             if (!_isDoubleClick)
             {
@@ -618,7 +618,7 @@ namespace WPFRobotX
             e.Handled = true;
         }
 
-        private void _test_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)  // 被取入循环设置的模块的鼠标左键抬起事件处理
+        private void InLoopRect_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)  // 被取入循环设置的模块的鼠标左键抬起事件处理
         {
             if (_isdropping)
             {

@@ -463,7 +463,7 @@ namespace WPFRobotX
 				}
 				else
 				{
-					_test_MouseDoubleClick(Current_PosItem, null);
+					InLoopRect_MouseDoubleClick(Current_PosItem, null);
 				}
 			}
 		}

@@ -131,24 +131,24 @@ namespace WPFRobotX
 
                         // The group's first node always becomes the start block, whatever its loop
                         // flags say.
-                        ActionRectangle _test = new ActionRectangle();
+                        ActionRectangle newBlock = new ActionRectangle();
 
                         // Looks up the maketostart storyboard from the block's own resources and
                         // starts it. FindResource throws if that key is not present.
-                        Storyboard sb = _test.FindResource("maketostart") as Storyboard;
+                        Storyboard sb = newBlock.FindResource("maketostart") as Storyboard;
                         sb.Begin();
 
                         // Position gets a fresh 24-element array, and CopyTo then copies the
                         // node's whole Pos array into it. Pos therefore must hold at most 24
                         // values, or the copy throws.
-                        _test.Position = new double[24];
-                        posNodes[i].Pos.CopyTo(_test.Position, 0);
+                        newBlock.Position = new double[24];
+                        posNodes[i].Pos.CopyTo(newBlock.Position, 0);
                         // The start block keeps the group's first node in full: pose, speed, delay
                         // and both music settings.
-                        _test.Item_Speed = posNodes[i].Speed;
-                        _test.Item_Delay = posNodes[i].Delay;
-                        _test.Item_Music_State = posNodes[i].Music_State;
-                        _test.Item_Music_Number = posNodes[i].Music_Number;
+                        newBlock.Item_Speed = posNodes[i].Speed;
+                        newBlock.Item_Delay = posNodes[i].Delay;
+                        newBlock.Item_Music_State = posNodes[i].Music_State;
+                        newBlock.Item_Music_Number = posNodes[i].Music_Number;
 
                         #region Menu 0
                         // The start block's menu offers removing the start flag, editing,
@@ -184,34 +184,34 @@ namespace WPFRobotX
                         contextMenu0.Items.Add(separatorLine1);
                         contextMenu0.Items.Add(menu_DeletePos0);
                         contextMenu0.Items.Add(menu_ClearConnet0);
-                        _test.ContextMenu = contextMenu0;
+                        newBlock.ContextMenu = contextMenu0;
                         #endregion
 
                         // The start block gets exactly the same mouse handlers as plain motion
                         // blocks, so pressing, dragging, hovering and double-click editing behave
                         // alike for both.
-                        _test.MouseDoubleClick += new MouseButtonEventHandler(NewRect_MouseDoubleClick);
-                        _test.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(NewRect_PreviewMouseLeftButtonDown);
-                        _test.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                        _test.MouseLeftButtonDown += new MouseButtonEventHandler(NewRect_MouseLeftButtonDown);
-                        _test.MouseLeftButtonUp += new MouseButtonEventHandler(NewRect_MouseLeftButtonUp);
-                        _test.MouseEnter += new System.Windows.Input.MouseEventHandler(NewRect_MouseEnter);
-                        _test.MouseLeave += new System.Windows.Input.MouseEventHandler(NewRect_MouseLeave);
+                        newBlock.MouseDoubleClick += new MouseButtonEventHandler(NewRect_MouseDoubleClick);
+                        newBlock.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(NewRect_PreviewMouseLeftButtonDown);
+                        newBlock.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
+                        newBlock.MouseLeftButtonDown += new MouseButtonEventHandler(NewRect_MouseLeftButtonDown);
+                        newBlock.MouseLeftButtonUp += new MouseButtonEventHandler(NewRect_MouseLeftButtonUp);
+                        newBlock.MouseEnter += new System.Windows.Input.MouseEventHandler(NewRect_MouseEnter);
+                        newBlock.MouseLeave += new System.Windows.Input.MouseEventHandler(NewRect_MouseLeave);
 
                         // Is_Start_Item marks this block as the group's start. _Is_Seted is set on
                         // every block and entry built from file data.
-                        _test.Is_Start_Item = true;
-                        _test._Is_Seted = true;
-                        InkCanvas.SetLeft(_test, X);
-                        InkCanvas.SetTop(_test, Y);
+                        newBlock.Is_Start_Item = true;
+                        newBlock._Is_Seted = true;
+                        InkCanvas.SetLeft(newBlock, X);
+                        InkCanvas.SetTop(newBlock, Y);
 
-                        _test._Is_Loop_End = true;
+                        newBlock._Is_Loop_End = true;
 
                         // Item_Belonged and Start_AR both tie the start block to its group number.
                         // Start_AR uses the indexer, which adds the entry or replaces an existing
                         // one.
-                        _test.Item_Belonged = current;
-                        Start_AR[current] = _test;
+                        newBlock.Item_Belonged = current;
+                        Start_AR[current] = newBlock;
 
                         // Moves down one step. Once Y reaches 3800 the column is full, so layout
                         // restarts at Y = 100 in a column 300 units to the right. Example: with X
@@ -225,7 +225,7 @@ namespace WPFRobotX
 
                         // Slot 0 of every group is its start block, so the first later block
                         // always finds a parent in the slot before it.
-                        Works[current][0] = _test;
+                        Works[current][0] = newBlock;
 
                         // From here on, current_number is the next free slot, starting at 1. Both
                         // flags are reset so the first later node links to the start block as an
@@ -249,18 +249,18 @@ namespace WPFRobotX
                                 // A loop-start node becomes a loop block with Loop_Time as its
                                 // repeat count, shown in its text block. Its container starts one
                                 // row tall, at 64 units, and grows by 64 for each further entry.
-                                LoopItemVerLabView _test = new LoopItemVerLabView(posNodes[i].Loop_Time);
-                                _test.ActionRectangleContainer.Height = 64;
-                                _test.Loop_Number = posNodes[i].Loop_Time;
-                                _test.LoopNumberTextBlock.Text = posNodes[i].Loop_Time.ToString();
+                                LoopItemVerLabView newBlock = new LoopItemVerLabView(posNodes[i].Loop_Time);
+                                newBlock.ActionRectangleContainer.Height = 64;
+                                newBlock.Loop_Number = posNodes[i].Loop_Time;
+                                newBlock.LoopNumberTextBlock.Text = posNodes[i].Loop_Time.ToString();
 
                                 // Loop blocks get their own press, release and hover handlers,
                                 // separate from those of motion blocks.
-                                _test.MouseLeftButtonDown += new MouseButtonEventHandler(LIVLV_MouseLeftButtonDown);
-                                _test.MouseEnter += new System.Windows.Input.MouseEventHandler(ActionRectangleContainer_MouseEnter);
-                                _test.MouseLeave += new System.Windows.Input.MouseEventHandler(ActionRectangleContainer_MouseLeave);
-                                _test.PreviewMouseDown += new MouseButtonEventHandler(LIVLV_PreviewMouseDown);
-                                _test.MouseLeftButtonUp += new MouseButtonEventHandler(LIVLV_MouseLeftButtonUp);
+                                newBlock.MouseLeftButtonDown += new MouseButtonEventHandler(LIVLV_MouseLeftButtonDown);
+                                newBlock.MouseEnter += new System.Windows.Input.MouseEventHandler(ActionRectangleContainer_MouseEnter);
+                                newBlock.MouseLeave += new System.Windows.Input.MouseEventHandler(ActionRectangleContainer_MouseLeave);
+                                newBlock.PreviewMouseDown += new MouseButtonEventHandler(LIVLV_PreviewMouseDown);
+                                newBlock.MouseLeftButtonUp += new MouseButtonEventHandler(LIVLV_MouseLeftButtonUp);
 
                                 #region Menu 循环块
                                 // The loop block's menu offers setting the repeat count,
@@ -296,17 +296,17 @@ namespace WPFRobotX
                                 contextMenu0.Items.Add(separatorLine3);
                                 contextMenu0.Items.Add(Loop_Copy);
 
-                                _test.ContextMenu = contextMenu0;
+                                newBlock.ContextMenu = contextMenu0;
                                 #endregion
 
                                 // The loop-start node's own motion becomes the first entry inside
                                 // the loop block. Inner entries get double-click, press, release
                                 // and preview handlers, but no hover handlers.
                                 ActionRectangle _ar = new ActionRectangle();
-                                _ar.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
+                                _ar.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
                                 _ar.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                                _ar.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                                _ar.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                                _ar.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                                _ar.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                                 #region Menu
                                 // Inner entries offer only editing and a delete handler meant for
                                 // entries inside a loop.
@@ -330,8 +330,8 @@ namespace WPFRobotX
                                 // Item_Content counts the entries already in the loop block. It
                                 // serves both as this entry's index and, plus one, as its visible
                                 // label, and it is read here before the increment below.
-                                _ar.Item_Number = _test.Item_Content;
-                                _ar.Text_Content.Text = (_test.Item_Content + 1).ToString();
+                                _ar.Item_Number = newBlock.Item_Content;
+                                _ar.Text_Content.Text = (newBlock.Item_Content + 1).ToString();
                                 _ar.Item_Delay = posNodes[i].Delay;
                                 _ar.Item_Speed = posNodes[i].Speed;
                                 _ar.Item_Music_State = posNodes[i].Music_State;
@@ -356,20 +356,20 @@ namespace WPFRobotX
 
                                 // The entry becomes a child of the loop block's container, and
                                 // PosesinLoop stores it under the same index it is shown at.
-                                _test.ActionRectangleContainer.Children.Add(_ar);
-                                _test.PosesinLoop[_test.Item_Content] = _ar;
+                                newBlock.ActionRectangleContainer.Children.Add(_ar);
+                                newBlock.PosesinLoop[newBlock.Item_Content] = _ar;
 
                                 // Entries stack inside the loop block, with row n at top 10 +
                                 // 64·n. The first three rows therefore sit at 10, 74 and 138,
                                 // matching the container's 64-unit growth per entry.
                                 InkCanvas.SetLeft(_ar, 20);
-                                InkCanvas.SetTop(_ar, 10 + _test.Item_Content * 64);
-                                _test.Item_Content += 1;
+                                InkCanvas.SetTop(_ar, 10 + newBlock.Item_Content * 64);
+                                newBlock.Item_Content += 1;
 
                                 // The loop block takes slot current_number, but the index is not
                                 // advanced yet. While the loop stays open, later entries find the
                                 // block again at this same slot.
-                                Works[current][current_number] = _test;
+                                Works[current][current_number] = newBlock;
 
                                 // If this node does not also end the loop, the block stays open
                                 // for the nodes that follow. A node flagged as both start and end
@@ -383,8 +383,8 @@ namespace WPFRobotX
                                 {
                                     // A finished loop block is placed 72 units (16·3 + 24) left of
                                     // the column's X, at the Y reached when it closes.
-                                    InkCanvas.SetLeft(_test, X - 16 * 3 - 24);
-                                    InkCanvas.SetTop(_test, Y);
+                                    InkCanvas.SetLeft(newBlock, X - 16 * 3 - 24);
+                                    InkCanvas.SetTop(newBlock, Y);
 
                                     // Y is advanced before the arrow is built, so Y − DistanceY in
                                     // the arrow points is this block's top edge.
@@ -399,7 +399,7 @@ namespace WPFRobotX
                                     // that block was built.
                                     if (isfirstLaterAction == true)
                                     {
-                                        _test.Item_Be_Connected = true;
+                                        newBlock.Item_Be_Connected = true;
 
                                         // The arrow is a vertical line at X + 48, from 27 units
                                         // (16 + 11) above the block's top down to the top. The
@@ -444,13 +444,13 @@ namespace WPFRobotX
                                         Connector conn = new Connector();
                                         conn.ConnectorStroke = sk;
                                         conn.ConnectionType = Connector.ConnectType.LoopEndToStart;
-                                        conn.Child = _test;
+                                        conn.Child = newBlock;
                                         // The as-cast gives null if the previous slot is not a
                                         // loop block, so isfirstLaterAction must match that slot's
                                         // actual type.
                                         LoopItemVerLabView temp = Works[current][current_number - 1] as LoopItemVerLabView;
                                         conn.Parent = temp;
-                                        _test._connect_from = conn;
+                                        newBlock._connect_from = conn;
                                         temp._connect_to = conn;
                                         temp.Item_Connected = true;
 
@@ -464,7 +464,7 @@ namespace WPFRobotX
                                         // Here the previous block is a start or motion block, so
                                         // the parent is read as an ActionRectangle and the arrow
                                         // is typed LoopStartToNormal.
-                                        _test.Item_Be_Connected = true;
+                                        newBlock.Item_Be_Connected = true;
 
                                         StylusPoint p = new StylusPoint(X + 16 * 3, Y - 16 * 1 - 11 - DistanceY);
                                         StylusPoint p1 = new StylusPoint(X + 16 * 3, Y - DistanceY);
@@ -494,10 +494,10 @@ namespace WPFRobotX
                                         Connector conn = new Connector();
                                         conn.ConnectorStroke = sk;
                                         conn.ConnectionType = Connector.ConnectType.LoopStartToNormal;
-                                        conn.Child = _test;
+                                        conn.Child = newBlock;
                                         ActionRectangle temp = Works[current][current_number - 1] as ActionRectangle;
                                         conn.Parent = temp;
-                                        _test._connect_from = conn;
+                                        newBlock._connect_from = conn;
                                         temp._connect_to = conn;
                                         temp.Item_Connected = true;
 
@@ -507,7 +507,7 @@ namespace WPFRobotX
 
                                     // Only now does the slot index move past the finished loop
                                     // block.
-                                    Works[current][current_number] = _test;
+                                    Works[current][current_number] = newBlock;
                                     current_number++;
 
                                     // Adds 146 units below the loop block, on top of DistanceY,
@@ -531,7 +531,7 @@ namespace WPFRobotX
                                 // Plain motion blocks take the running ItemNumber field as their
                                 // number and advance it. ItemNumber is not reset in this method,
                                 // so numbering runs on across groups.
-                                ActionRectangle _test = new ActionRectangle(ItemNumber);
+                                ActionRectangle newBlock = new ActionRectangle(ItemNumber);
                                 ItemNumber++;
                                 // The motion block's menu offers setting it as start, editing,
                                 // connecting, deleting, clearing the connection and copying.
@@ -573,21 +573,21 @@ namespace WPFRobotX
                                 contextMenu0.Items.Add(separatorLine3);
                                 contextMenu0.Items.Add(Copy);
 
-                                _test.ContextMenu = contextMenu0;
+                                newBlock.ContextMenu = contextMenu0;
 
 
-                                _test.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(NewRect_PreviewMouseLeftButtonDown);
-                                _test.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                                _test.MouseDoubleClick += new MouseButtonEventHandler(NewRect_MouseDoubleClick);
-                                _test.MouseLeftButtonDown += new MouseButtonEventHandler(NewRect_MouseLeftButtonDown);
-                                _test.MouseLeftButtonUp += new MouseButtonEventHandler(NewRect_MouseLeftButtonUp);
-                                _test.MouseEnter += new System.Windows.Input.MouseEventHandler(NewRect_MouseEnter);
-                                _test.MouseLeave += new System.Windows.Input.MouseEventHandler(NewRect_MouseLeave);
+                                newBlock.PreviewMouseLeftButtonDown += new MouseButtonEventHandler(NewRect_PreviewMouseLeftButtonDown);
+                                newBlock.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
+                                newBlock.MouseDoubleClick += new MouseButtonEventHandler(NewRect_MouseDoubleClick);
+                                newBlock.MouseLeftButtonDown += new MouseButtonEventHandler(NewRect_MouseLeftButtonDown);
+                                newBlock.MouseLeftButtonUp += new MouseButtonEventHandler(NewRect_MouseLeftButtonUp);
+                                newBlock.MouseEnter += new System.Windows.Input.MouseEventHandler(NewRect_MouseEnter);
+                                newBlock.MouseLeave += new System.Windows.Input.MouseEventHandler(NewRect_MouseLeave);
 
                                 // Motion blocks sit in the column at X itself, while finished loop
                                 // blocks sit 72 units to its left.
-                                InkCanvas.SetLeft(_test, X);
-                                InkCanvas.SetTop(_test, Y);
+                                InkCanvas.SetLeft(newBlock, X);
+                                InkCanvas.SetTop(newBlock, Y);
 
                                 Y += DistanceY;
                                 if (Y >= 3800)
@@ -598,25 +598,25 @@ namespace WPFRobotX
 
                                 for (j = 0; j < 24; j++)
                                 {
-                                    _test.Position[j] = posNodes[i].Pos[j];
+                                    newBlock.Position[j] = posNodes[i].Pos[j];
                                 }
 
-                                _test.Item_Speed = posNodes[i].Speed;
-                                _test.Item_Delay = posNodes[i].Delay;
-                                _test.Item_Music_Number = posNodes[i].Music_Number;
-                                _test.Item_Music_State = posNodes[i].Music_State;
+                                newBlock.Item_Speed = posNodes[i].Speed;
+                                newBlock.Item_Delay = posNodes[i].Delay;
+                                newBlock.Item_Music_Number = posNodes[i].Music_Number;
+                                newBlock.Item_Music_State = posNodes[i].Music_State;
 
                                 // Speeds above 199 mark a special motion, and its label text is
                                 // replaced as well.
-                                if (_test.Item_Speed > 199)
+                                if (newBlock.Item_Speed > 199)
                                 {
-                                    _test.Is_Special_Item = true;
-                                    _test.Text_Content.Text = "特殊动作";
+                                    newBlock.Is_Special_Item = true;
+                                    newBlock.Text_Content.Text = "特殊动作";
                                 }
                                 // Item_be_Connected records that an arrow leads into this block.
                                 // The arrow is built just below.
-                                _test.Item_be_Connected = true;
-                                _test._Is_Seted = true;
+                                newBlock.Item_be_Connected = true;
+                                newBlock._Is_Seted = true;
 
                                 // Uses the same arrow shape as for loop blocks, ending at this
                                 // block's top, which Y − DistanceY gives after the step above.
@@ -650,15 +650,15 @@ namespace WPFRobotX
                                     Connector conn = new Connector();
                                     conn.ConnectorStroke = sk;
                                     conn.ConnectionType = Connector.ConnectType.Start;
-                                    conn.Child = _test;
+                                    conn.Child = newBlock;
                                     ActionRectangle temp = Works[current][current_number - 1] as ActionRectangle;
                                     conn.Parent = temp;
-                                    _test._connect_from = conn;
+                                    newBlock._connect_from = conn;
                                     temp._connect_to = conn;
                                     temp.Item_Connected = true;
 
                                     Works[current][current_number - 1] = temp;
-                                    Works[current][current_number] = _test;
+                                    Works[current][current_number] = newBlock;
                                     Works_Strokes[current][current_number - 1] = sk;
                                 }
                                 else
@@ -668,15 +668,15 @@ namespace WPFRobotX
                                     Connector conn = new Connector();
                                     conn.ConnectorStroke = sk;
                                     conn.ConnectionType = Connector.ConnectType.LoopEndToNormal;
-                                    conn.Child = _test;
+                                    conn.Child = newBlock;
                                     LoopItemVerLabView temp = Works[current][current_number - 1] as LoopItemVerLabView;
                                     conn.Parent = temp;
-                                    _test._connect_from = conn;
+                                    newBlock._connect_from = conn;
                                     temp._connect_to = conn;
                                     temp.Item_Connected = true;
 
                                     Works[current][current_number - 1] = temp;
-                                    Works[current][current_number] = _test;
+                                    Works[current][current_number] = newBlock;
                                     Works_Strokes[current][current_number - 1] = sk;
                                 }
                                 
@@ -700,15 +700,15 @@ namespace WPFRobotX
                                 // marked with Loop_Seted.
                                 if (posNodes[i].Is_Loop_Start == false)
                                 {
-                                    LoopItemVerLabView _test = Works[current][current_number] as LoopItemVerLabView;
-                                    _test.ActionRectangleContainer.Height += 64;
-                                    _test.Loop_Seted = true;
+                                    LoopItemVerLabView newBlock = Works[current][current_number] as LoopItemVerLabView;
+                                    newBlock.ActionRectangleContainer.Height += 64;
+                                    newBlock.Loop_Seted = true;
 
                                     ActionRectangle _ar = new ActionRectangle(ItemNumber);
-                                    _ar.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
+                                    _ar.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
                                     _ar.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                                    _ar.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                                    _ar.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                                    _ar.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                                    _ar.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                                     #region Menu
                                     ContextMenu contextMenu = new ContextMenu();
                                     System.Windows.Media.Effects.DropShadowEffect myDropShadowEffect = new System.Windows.Media.Effects.DropShadowEffect();
@@ -730,8 +730,8 @@ namespace WPFRobotX
                                     // As for the first entry, Item_Content gives the index and,
                                     // plus one, the label. Example: a closing third entry gets
                                     // index 2, label 3 and top 138.
-                                    _ar.Item_Number = _test.Item_Content;
-                                    _ar.Text_Content.Text = (_test.Item_Content + 1).ToString();
+                                    _ar.Item_Number = newBlock.Item_Content;
+                                    _ar.Text_Content.Text = (newBlock.Item_Content + 1).ToString();
                                     _ar.Item_Delay = posNodes[i].Delay;
                                     _ar.Item_Speed = posNodes[i].Speed;
                                     _ar.Item_Music_State = posNodes[i].Music_State;
@@ -750,19 +750,19 @@ namespace WPFRobotX
                                     _ar._Is_Seted = true;
                                     _ar.Is_In_Loop = true;
 
-                                    _test.ActionRectangleContainer.Children.Add(_ar);
-                                    _test.PosesinLoop[_test.Item_Content] = _ar;
+                                    newBlock.ActionRectangleContainer.Children.Add(_ar);
+                                    newBlock.PosesinLoop[newBlock.Item_Content] = _ar;
 
                                     InkCanvas.SetLeft(_ar, 20);
-                                    InkCanvas.SetTop(_ar, 10 + _test.Item_Content * 64);
-                                    _test.Item_Content += 1;
+                                    InkCanvas.SetTop(_ar, 10 + newBlock.Item_Content * 64);
+                                    newBlock.Item_Content += 1;
 
 
                                     // The block is positioned only once the loop closes. Middle
                                     // entries never advance the column, so a loop of any length
                                     // takes one layout step plus the extra 146 units.
-                                    InkCanvas.SetLeft(_test, X - 16 * 3 - 24);
-                                    InkCanvas.SetTop(_test, Y);
+                                    InkCanvas.SetLeft(newBlock, X - 16 * 3 - 24);
+                                    InkCanvas.SetTop(newBlock, Y);
 
                                     Y += DistanceY;
                                     if (Y >= 3800)
@@ -775,7 +775,7 @@ namespace WPFRobotX
                                     // holds.
                                     if (isfirstLaterAction == true)
                                     {
-                                        _test.Item_Be_Connected = true;
+                                        newBlock.Item_Be_Connected = true;
 
                                         StylusPoint p = new StylusPoint(X + 16 * 3, Y - 16 * 1 - 11 - DistanceY);
                                         StylusPoint p1 = new StylusPoint(X + 16 * 3, Y - DistanceY);
@@ -805,10 +805,10 @@ namespace WPFRobotX
                                         Connector conn = new Connector();
                                         conn.ConnectorStroke = sk;
                                         conn.ConnectionType = Connector.ConnectType.LoopEndToStart;
-                                        conn.Child = _test;
+                                        conn.Child = newBlock;
                                         LoopItemVerLabView temp = Works[current][current_number - 1] as LoopItemVerLabView;
                                         conn.Parent = temp;
-                                        _test._connect_from = conn;
+                                        newBlock._connect_from = conn;
                                         temp._connect_to = conn;
                                         temp.Item_Connected = true;
 
@@ -817,7 +817,7 @@ namespace WPFRobotX
                                     }
                                     else
                                     {
-                                        _test.Item_Be_Connected = true;
+                                        newBlock.Item_Be_Connected = true;
 
                                         StylusPoint p = new StylusPoint(X + 16 * 3, Y - 16 * 1 - 11 - DistanceY);
                                         StylusPoint p1 = new StylusPoint(X + 16 * 3, Y - DistanceY);
@@ -847,10 +847,10 @@ namespace WPFRobotX
                                         Connector conn = new Connector();
                                         conn.ConnectorStroke = sk;
                                         conn.ConnectionType = Connector.ConnectType.LoopStartToNormal;
-                                        conn.Child = _test;
+                                        conn.Child = newBlock;
                                         ActionRectangle temp = Works[current][current_number - 1] as ActionRectangle;
                                         conn.Parent = temp;
-                                        _test._connect_from = conn;
+                                        newBlock._connect_from = conn;
                                         temp._connect_to = conn;
                                         temp.Item_Connected = true;
 
@@ -860,7 +860,7 @@ namespace WPFRobotX
 
                                     // Writes the closed loop block back to its slot and moves the
                                     // index past it.
-                                    Works[current][current_number] = _test;
+                                    Works[current][current_number] = newBlock;
                                     current_number++;
 
                                     Y += 146;
@@ -872,8 +872,8 @@ namespace WPFRobotX
                                 // A middle entry only extends the loop block held at the reserved
                                 // slot. It adds one more row but no arrow and no layout step, and
                                 // the slot index stays where it is.
-                                LoopItemVerLabView _test = Works[current][current_number] as LoopItemVerLabView;
-                                _test.ActionRectangleContainer.Height += 64;
+                                LoopItemVerLabView newBlock = Works[current][current_number] as LoopItemVerLabView;
+                                newBlock.ActionRectangleContainer.Height += 64;
 
                                 // Middle entries use the parameterless constructor and are filled
                                 // from the node the same way as the first and last entries.
@@ -895,10 +895,10 @@ namespace WPFRobotX
                                     _ar.Position[j] = posNodes[i].Pos[j];
                                 }
 
-                                _ar.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
+                                _ar.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
                                 _ar.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                                _ar.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                                _ar.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                                _ar.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                                _ar.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                                 #region Menu
                                 ContextMenu contextMenu = new ContextMenu();
                                 System.Windows.Media.Effects.DropShadowEffect myDropShadowEffect = new System.Windows.Media.Effects.DropShadowEffect();
@@ -920,17 +920,17 @@ namespace WPFRobotX
                                 // Index and label come from the entry count before it is raised
                                 // below. Example: the second entry gets index 1, label 2 and top
                                 // 74.
-                                _ar.Item_Number = _test.Item_Content;
-                                _ar.Text_Content.Text = (_test.Item_Content + 1).ToString();
-                                _test.ActionRectangleContainer.Children.Add(_ar);
-                                _test.PosesinLoop[_test.Item_Content] = _ar;
+                                _ar.Item_Number = newBlock.Item_Content;
+                                _ar.Text_Content.Text = (newBlock.Item_Content + 1).ToString();
+                                newBlock.ActionRectangleContainer.Children.Add(_ar);
+                                newBlock.PosesinLoop[newBlock.Item_Content] = _ar;
 
                                 InkCanvas.SetLeft(_ar, 20);
-                                InkCanvas.SetTop(_ar, 10 + _test.Item_Content * 64);
+                                InkCanvas.SetTop(_ar, 10 + newBlock.Item_Content * 64);
                                 // Stores the same loop block reference back into its slot. The
                                 // block itself is not replaced.
-                                Works[current][current_number] = _test;
-                                _test.Item_Content += 1;
+                                Works[current][current_number] = newBlock;
+                                newBlock.Item_Content += 1;
                             }
                         }
                         #endregion

@@ -285,11 +285,11 @@ namespace WPFRobotX
                         
                             // The loop-start record's own pose becomes the first inner action of
                             // the loop.
-                            ActionRectangle _test = new ActionRectangle();
-                            _test.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
-                            _test.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                            _test.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                            _test.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                            ActionRectangle newBlock = new ActionRectangle();
+                            newBlock.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
+                            newBlock.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
+                            newBlock.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                            newBlock.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                             ContextMenu cm1 = new ContextMenu();
                             DropShadowEffect mydse1 = new DropShadowEffect();
                             cm1.Effect = mydse1;
@@ -304,42 +304,42 @@ namespace WPFRobotX
                             cm1.Items.Add(editAction1);
                             cm1.Items.Add(pop1);
                             cm1.Items.Add(inLoopDlete);
-                            _test.ContextMenu = cm1;
+                            newBlock.ContextMenu = cm1;
                             
 
                             // Item_Number is the zero-based index inside the loop, and the visible
                             // label is one more, so the first inner action shows "1".
-                            _test.Item_Number = lv.Item_Content;
-                            _test.Text_Content.Text = (lv.Item_Content + 1).ToString();
-                            _test.Item_Delay = posDatas[i].Delay;
-                            _test.Item_Speed = posDatas[i].Speed;
-                            _test.Item_Music_State = posDatas[i].Music_State;
-                            _test.Item_Music_Number = posDatas[i].Music_Number;
+                            newBlock.Item_Number = lv.Item_Content;
+                            newBlock.Text_Content.Text = (lv.Item_Content + 1).ToString();
+                            newBlock.Item_Delay = posDatas[i].Delay;
+                            newBlock.Item_Speed = posDatas[i].Speed;
+                            newBlock.Item_Music_State = posDatas[i].Music_State;
+                            newBlock.Item_Music_Number = posDatas[i].Music_Number;
                             // A speed above 199 flags the block as special. Unlike ordinary
                             // actions, inner actions keep their number label.
-                            if (_test.Item_Speed > 199)
+                            if (newBlock.Item_Speed > 199)
                             {
-                                _test.Is_Special_Item = true;
+                                newBlock.Is_Special_Item = true;
                             }
      
                             // Copies exactly 24 pose values into the block's existing Position
                             // array.
                             for (int j = 0; j < 24; j++)
                             {
-                                _test.Position[j] = posDatas[i].Pos[j];
+                                newBlock.Position[j] = posDatas[i].Pos[j];
                             }
 
-                            _test._Is_Seted = true;
-                            _test.Is_In_Loop = true;
+                            newBlock._Is_Seted = true;
+                            newBlock.Is_In_Loop = true;
                             // The inner action is both shown in the loop's container and recorded
                             // in PosesinLoop under the same index.
-                            lv.ActionRectangleContainer.Children.Add(_test);
-                            lv.PosesinLoop[lv.Item_Content] = _test;
+                            lv.ActionRectangleContainer.Children.Add(newBlock);
+                            lv.PosesinLoop[lv.Item_Content] = newBlock;
                             // Inner actions stack 64 apart starting at 10, so with k as
                             // Item_Content the top is 10 + 64k: 10, 74 and 138 for the first
                             // three. This matches the container growing by 64 per action.
-                            InkCanvas.SetLeft(_test, 20);
-                            InkCanvas.SetTop(_test, 10 + lv.Item_Content * 64);
+                            InkCanvas.SetLeft(newBlock, 20);
+                            InkCanvas.SetTop(newBlock, 10 + lv.Item_Content * 64);
 
                             // Item_Content is advanced only after its value has served as index,
                             // label and position, so it always equals the number of inner actions
@@ -665,11 +665,11 @@ namespace WPFRobotX
 
                                 // This inner action is built with ItemNumber as its argument, but
                                 // the counter is not advanced here.
-                                ActionRectangle _test = new ActionRectangle(ItemNumber);
-                                _test.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
-                                _test.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                                _test.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                                _test.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                                ActionRectangle newBlock = new ActionRectangle(ItemNumber);
+                                newBlock.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
+                                newBlock.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
+                                newBlock.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                                newBlock.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                                 ContextMenu cm1 = new ContextMenu();
                                 DropShadowEffect mydse1 = new DropShadowEffect();
                                 cm1.Effect = mydse1;
@@ -684,32 +684,32 @@ namespace WPFRobotX
                                 cm1.Items.Add(editAction1);
                                 cm1.Items.Add(vvpop1);
                                 cm1.Items.Add(vvinLoopDlete);
-                                _test.ContextMenu = cm1;
+                                newBlock.ContextMenu = cm1;
                                 
 
 
                                 // Index and label follow Item_Content, as for the first inner
                                 // action.
-                                _test.Item_Number = lv.Item_Content;
-                                _test.Text_Content.Text = (lv.Item_Content + 1).ToString();
-                                _test.Item_Delay = posDatas[i].Delay;
-                                _test.Item_Speed = posDatas[i].Speed;
-                                _test.Item_Music_State = posDatas[i].Music_State;
-                                _test.Item_Music_Number = posDatas[i].Music_Number;
-                                if (_test.Item_Speed > 199)
+                                newBlock.Item_Number = lv.Item_Content;
+                                newBlock.Text_Content.Text = (lv.Item_Content + 1).ToString();
+                                newBlock.Item_Delay = posDatas[i].Delay;
+                                newBlock.Item_Speed = posDatas[i].Speed;
+                                newBlock.Item_Music_State = posDatas[i].Music_State;
+                                newBlock.Item_Music_Number = posDatas[i].Music_Number;
+                                if (newBlock.Item_Speed > 199)
                                 {
-                                    _test.Is_Special_Item = true;
+                                    newBlock.Is_Special_Item = true;
                                 }
                                 for (int j = 0; j < 24; j++)
                                 {
-                                    _test.Position[j] = posDatas[i].Pos[j];
+                                    newBlock.Position[j] = posDatas[i].Pos[j];
                                 }
-                                _test._Is_Seted = true;
-                                _test.Is_In_Loop = true;
-                                lv.ActionRectangleContainer.Children.Add(_test);
-                                lv.PosesinLoop[lv.Item_Content] = _test;
-                                InkCanvas.SetLeft(_test, 20);
-                                InkCanvas.SetTop(_test, 10 + lv.Item_Content * 64);
+                                newBlock._Is_Seted = true;
+                                newBlock.Is_In_Loop = true;
+                                lv.ActionRectangleContainer.Children.Add(newBlock);
+                                lv.PosesinLoop[lv.Item_Content] = newBlock;
+                                InkCanvas.SetLeft(newBlock, 20);
+                                InkCanvas.SetTop(newBlock, 10 + lv.Item_Content * 64);
 
                                 lv.Item_Content++;
 
@@ -820,25 +820,25 @@ namespace WPFRobotX
 
                             // Middle inner actions use the parameterless constructor, the same as
                             // the first inner action of a loop.
-                            ActionRectangle _test = new ActionRectangle();
-                            _test.Is_In_Loop = true;
-                            _test._Is_Seted = true;
-                            _test.Item_Speed = posDatas[i].Speed;
-                            _test.Item_Delay = posDatas[i].Delay;
-                            _test.Item_Music_State = posDatas[i].Music_State;
-                            _test.Item_Music_Number = posDatas[i].Music_Number;
-                            if (_test.Item_Speed > 199)
+                            ActionRectangle newBlock = new ActionRectangle();
+                            newBlock.Is_In_Loop = true;
+                            newBlock._Is_Seted = true;
+                            newBlock.Item_Speed = posDatas[i].Speed;
+                            newBlock.Item_Delay = posDatas[i].Delay;
+                            newBlock.Item_Music_State = posDatas[i].Music_State;
+                            newBlock.Item_Music_Number = posDatas[i].Music_Number;
+                            if (newBlock.Item_Speed > 199)
                             {
-                                _test.Is_Special_Item = true;
+                                newBlock.Is_Special_Item = true;
                             }
                             for (int j = 0; j < 24; j++)
                             {
-                                _test.Position[j] = posDatas[i].Pos[j];
+                                newBlock.Position[j] = posDatas[i].Pos[j];
                             }
-                            _test.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
-                            _test.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                            _test.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                            _test.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                            newBlock.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
+                            newBlock.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
+                            newBlock.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                            newBlock.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                             ContextMenu cm1 = new ContextMenu();
                             DropShadowEffect mydse1 = new DropShadowEffect();
                             cm1.Effect = mydse1;
@@ -853,18 +853,18 @@ namespace WPFRobotX
                             cm1.Items.Add(editAction1);
                             cm1.Items.Add(vvpop1);
                             cm1.Items.Add(vvinLoopDlete);
-                            _test.ContextMenu = cm1;
+                            newBlock.ContextMenu = cm1;
                             
 
                             // For example, the second record of a loop gets Item_Number 1, label
                             // "2" and top 74.
-                            _test.Item_Number = lv.Item_Content;
-                            _test.Text_Content.Text = (lv.Item_Content + 1).ToString();
+                            newBlock.Item_Number = lv.Item_Content;
+                            newBlock.Text_Content.Text = (lv.Item_Content + 1).ToString();
 
-                            lv.ActionRectangleContainer.Children.Add(_test);
-                            lv.PosesinLoop[lv.Item_Content] = _test;
-                            InkCanvas.SetLeft(_test, 20);
-                            InkCanvas.SetTop(_test, 10 + lv.Item_Content * 64);
+                            lv.ActionRectangleContainer.Children.Add(newBlock);
+                            lv.PosesinLoop[lv.Item_Content] = newBlock;
+                            InkCanvas.SetLeft(newBlock, 20);
+                            InkCanvas.SetTop(newBlock, 10 + lv.Item_Content * 64);
 
                             // Writes the same loop back into the same slot; _count stays on the
                             // open loop.

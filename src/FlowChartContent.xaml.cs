@@ -52,13 +52,13 @@ namespace WPFRobotX
                 newRect.Item_Speed = 30;
             }
 
-            // In-loop blocks use the _test_ handlers for double-click and left button up/down but
+            // In-loop blocks use the InLoopRect_ handlers for double-click and left button up/down but
             // share NewRect_PreviewMouseDown with top-level blocks; they get no MouseEnter or
             // MouseLeave handlers.
-            newRect.MouseDoubleClick += new MouseButtonEventHandler(_test_MouseDoubleClick);
+            newRect.MouseDoubleClick += new MouseButtonEventHandler(InLoopRect_MouseDoubleClick);
                             newRect.PreviewMouseDown += new MouseButtonEventHandler(NewRect_PreviewMouseDown);
-                            newRect.MouseLeftButtonUp += new MouseButtonEventHandler(_test_MouseLeftButtonUp);
-                            newRect.MouseLeftButtonDown += new MouseButtonEventHandler(_test_MouseLeftButtonDown);
+                            newRect.MouseLeftButtonUp += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonUp);
+                            newRect.MouseLeftButtonDown += new MouseButtonEventHandler(InLoopRect_MouseLeftButtonDown);
                             ContextMenu newMenu = new ContextMenu();
                             DropShadowEffect myDropShadowEffect = new DropShadowEffect();
                             newMenu.Effect = myDropShadowEffect;
