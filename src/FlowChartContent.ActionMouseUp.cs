@@ -522,7 +522,7 @@ namespace WPFRobotX
                     // marks an action-to-action link.
                     cn.Parent = ConnectTarget;
                     cn.Child = sender;
-                    cn.ConnectionType = 1;
+                    cn.ConnectionType = Connector.linkType.to_child_item_direct;
                     parent._connect_to = cn;
                     child._connect_from = cn;
                     //设定入口链接
@@ -884,7 +884,7 @@ namespace WPFRobotX
                     // that selected this branch. No Start_AR entry is made for a loop parent.
                     cn.Parent = ConnectTarget;
                     cn.Child = sender;
-                    cn.ConnectionType = 4;
+                    cn.ConnectionType = Connector.linkType.from_LoopEndItem_direct;
                     parent._connect_to = cn;
                     child._connect_from = cn;
                 }

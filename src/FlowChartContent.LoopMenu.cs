@@ -259,13 +259,13 @@ namespace WPFRobotX
 				if (Current_LoopItem.Item_Be_Connected)
 				{
 					Connector temp0 = Current_LoopItem._connect_from;
-					if (temp0.ConnectionType == 3)
+					if (temp0.ConnectionType == Connector.linkType.direct_to_Loop)
 					{
 						LoopItemVerLabView temp2 = temp0.Parent as LoopItemVerLabView;
 						temp2._connect_to = new Connector();
 						temp2.Item_Connected = false;
 					}
-					if (temp0.ConnectionType == 2)
+					if (temp0.ConnectionType == Connector.linkType.to_LoopEnd_key)
 					{
 						ActionRectangle temp1 = temp0.Parent as ActionRectangle;
 						temp1._connect_to = new Connector();
@@ -284,13 +284,13 @@ namespace WPFRobotX
 				if (Current_LoopItem.Item_Connected)
 				{
 					Connector temp0 = Current_LoopItem._connect_to;
-					if (temp0.ConnectionType == 3)
+					if (temp0.ConnectionType == Connector.linkType.direct_to_Loop)
 					{
 						LoopItemVerLabView temp2 = temp0.Child as LoopItemVerLabView;
 						temp2._connect_from = new Connector();
 						temp2.Item_Be_Connected = false;
 					}
-					if (temp0.ConnectionType == 4)
+					if (temp0.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
 					{
 						ActionRectangle temp1 = temp0.Child as ActionRectangle;
 						temp1._connect_from = new Connector();
@@ -315,13 +315,13 @@ namespace WPFRobotX
 						if (temp0.Item_be_Connected)
 						{
 							Connector temp1 = temp0._connect_from;
-							if (temp1.ConnectionType == 4)
+							if (temp1.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
 							{
 								LoopItemVerLabView temp2 = temp1.Parent as LoopItemVerLabView;
 								temp2._connect_to = new Connector();
 								temp2.Item_Connected = false;
 							}
-							if (temp1.ConnectionType == 1)
+							if (temp1.ConnectionType == Connector.linkType.to_child_item_direct)
 							{
 								ActionRectangle temp3 = temp1.Parent as ActionRectangle;
 								temp3._connect_to = new Connector();
@@ -336,13 +336,13 @@ namespace WPFRobotX
 						if (temp0.Item_Connected)
 						{
 							Connector temp1 = temp0._connect_to;
-							if (temp1.ConnectionType == 2)
+							if (temp1.ConnectionType == Connector.linkType.to_LoopEnd_key)
 							{
 								LoopItemVerLabView temp2 = temp1.Child as LoopItemVerLabView;
 								temp2._connect_from = new Connector();
 								temp2.Item_Be_Connected = false;
 							}
-							if (temp1.ConnectionType == 1)
+							if (temp1.ConnectionType == Connector.linkType.to_child_item_direct)
 							{
 								ActionRectangle temp3 = temp1.Child as ActionRectangle;
 								temp3._connect_from = new Connector();
@@ -378,13 +378,13 @@ namespace WPFRobotX
 						if (temp4.Item_Be_Connected)
 						{
 							Connector temp5 = temp4._connect_from;
-							if (temp5.ConnectionType == 3)
+							if (temp5.ConnectionType == Connector.linkType.direct_to_Loop)
 							{
 								LoopItemVerLabView temp2 = temp5.Parent as LoopItemVerLabView;
 								temp2._connect_to = new Connector();
 								temp2.Item_Connected = false;
 							}
-							if (temp5.ConnectionType == 2)
+							if (temp5.ConnectionType == Connector.linkType.to_LoopEnd_key)
 							{
 								ActionRectangle temp3 = temp5.Parent as ActionRectangle;
 								temp3._connect_to = new Connector();
@@ -399,13 +399,13 @@ namespace WPFRobotX
 						if (temp4.Item_Connected)
 						{
 							Connector temp5 = temp4._connect_to;
-							if (temp5.ConnectionType == 3)
+							if (temp5.ConnectionType == Connector.linkType.direct_to_Loop)
 							{
 								LoopItemVerLabView temp2 = temp5.Child as LoopItemVerLabView;
 								temp2._connect_from = new Connector();
 								temp2.Item_Be_Connected = false;
 							}
-							if (temp5.ConnectionType == 4)
+							if (temp5.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
 							{
 								ActionRectangle temp3 = temp5.Child as ActionRectangle;
 								temp3._connect_from = new Connector();

@@ -244,7 +244,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
                             // ConnectionType 2 marks a link whose parent is an ActionRectangle;
                             // links from a loop block get 3 in the branch below.
-                            Con_ActionRectangle.ConnectionType = 2;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.to_LoopEnd_key;
                             // The link is recorded on both ends. The Connector knows Child and
                             // Parent, the child reaches it through _connect_from, and the source
                             // through _connect_to.
@@ -348,7 +348,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Width = 4;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            Con_ActionRectangle.ConnectionType = 2;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.to_LoopEnd_key;
                             Con_ActionRectangle.Child = Child;
                             Con_ActionRectangle.Parent = Target;
                             Child._connect_from = Con_ActionRectangle;
@@ -462,7 +462,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Width = 4;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            Con_ActionRectangle.ConnectionType = 2;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.to_LoopEnd_key;
                             Con_ActionRectangle.Child = Child;
                             Con_ActionRectangle.Parent = Target;
                             Child._connect_from = Con_ActionRectangle;
@@ -567,7 +567,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Width = 4;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            Con_ActionRectangle.ConnectionType = 2;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.to_LoopEnd_key;
                             Con_ActionRectangle.Child = Child;
                             Con_ActionRectangle.Parent = Target;
                             Child._connect_from = Con_ActionRectangle;
@@ -710,7 +710,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
                             // ConnectionType 3 separates this loop-to-loop link from the
                             // ActionRectangle links, which get 2.
-                            Con_ActionRectangle.ConnectionType = 3;                            
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.direct_to_Loop;                            
                             Con_ActionRectangle.Parent = Target;
                             Con_ActionRectangle.Child = Child;
                             Child._connect_from = Con_ActionRectangle;
@@ -802,7 +802,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Width = 4;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            Con_ActionRectangle.ConnectionType = 3;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.direct_to_Loop;
                             
                             Con_ActionRectangle.Parent = Target;
                             Con_ActionRectangle.Child = Child;
@@ -911,7 +911,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Width = 4;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            Con_ActionRectangle.ConnectionType = 3;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.direct_to_Loop;
                             
                             Con_ActionRectangle.Parent = Target;
                             Con_ActionRectangle.Child = Child;
@@ -1014,7 +1014,7 @@ namespace WPFRobotX
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Width = 4;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.Color = System.Windows.Media.Colors.Aqua;
                             Con_ActionRectangle.ConnectorStroke.DrawingAttributes.IsHighlighter = false;
-                            Con_ActionRectangle.ConnectionType = 3;
+                            Con_ActionRectangle.ConnectionType = Connector.linkType.direct_to_Loop;
 
                             Con_ActionRectangle.Parent = Target;
                             Con_ActionRectangle.Child = Child;

@@ -253,7 +253,7 @@ namespace WPFRobotX
 
                         while (Is_Next_Item)
                         {
-                            if (TempConnector.ConnectionType == 1 || TempConnector.ConnectionType == 4)
+                            if (TempConnector.ConnectionType == Connector.linkType.to_child_item_direct || TempConnector.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                             {
                                 //  如果当前连接的是动作方块
                                 ActionRectangle TempRect = TempConnector.Child as ActionRectangle;
@@ -313,7 +313,7 @@ namespace WPFRobotX
                                     continue;
                                 }
                             }
-                            else if (TempConnector.ConnectionType == 2 || TempConnector.ConnectionType == 3)
+                            else if (TempConnector.ConnectionType == Connector.linkType.to_LoopEnd_key || TempConnector.ConnectionType == Connector.linkType.direct_to_Loop)
                             {
                                 //  如果当前连接的是循环组件
 
@@ -611,7 +611,7 @@ namespace WPFRobotX
 
                     while (Is_Next_Item)
                     {
-                        if (TempConnector.ConnectionType == 1 || TempConnector.ConnectionType == 4)
+                        if (TempConnector.ConnectionType == Connector.linkType.to_child_item_direct || TempConnector.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                         {
                             //  如果当前连接的是动作方块
 
@@ -653,7 +653,7 @@ namespace WPFRobotX
                                 continue;
                             }
                         }
-                        else if (TempConnector.ConnectionType == 2 || TempConnector.ConnectionType == 3)
+                        else if (TempConnector.ConnectionType == Connector.linkType.to_LoopEnd_key || TempConnector.ConnectionType == Connector.linkType.direct_to_Loop)
                         {
                             //  如果当前连接的是循环组件
 

@@ -103,7 +103,7 @@ namespace WPFRobotX
                         bool is_connecting = true;
                         while (is_connecting)
                         {
-                            if (temp_connect.ConnectionType == 1 || temp_connect.ConnectionType == 4)
+                            if (temp_connect.ConnectionType == Connector.linkType.to_child_item_direct || temp_connect.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                             {
                                 ActionRectangle temp2 = temp_connect.Child as ActionRectangle;
                                 PosData temp_save3 = new PosData();
@@ -143,7 +143,7 @@ namespace WPFRobotX
                                     temp_connect = temp2._connect_to;
                                 }
                             }
-                            else if (temp_connect.ConnectionType == 2 || temp_connect.ConnectionType == 3)
+                            else if (temp_connect.ConnectionType == Connector.linkType.to_LoopEnd_key || temp_connect.ConnectionType == Connector.linkType.direct_to_Loop)
                             {
                                 LoopItemVerLabView templ = temp_connect.Child as LoopItemVerLabView;
                                 if (templ.Loop_Seted == true)
@@ -169,7 +169,7 @@ namespace WPFRobotX
                                         // 判断数组是否非，这里把数组长度赋值一个大值了，所以要判断
                                         if (templ.PosesinLoop.Length > 1)
                                         {
-                                            ActionRectangle temp2 = templ.PosesinLoop[0] as ActionRectangle;
+                                            ActionRectangle temp2 = templ.PosesinLoop[0];
                                             PosData temp_save3 = new PosData();
                                             temp_save3.number = who;
                                             temp_save3.Speed = temp2.Item_Speed;
@@ -206,7 +206,7 @@ namespace WPFRobotX
                                         // 处理循环中间值
                                         for (int i2 = 1; i2 < num_setpos - 1; i2++)
                                         {
-                                            ActionRectangle temp2 = templ.PosesinLoop[i2] as ActionRectangle;
+                                            ActionRectangle temp2 = templ.PosesinLoop[i2];
                                             PosData temp_save3 = new PosData();
                                             temp_save3.number = who;
                                             temp_save3.Speed = temp2.Item_Speed;
@@ -239,7 +239,7 @@ namespace WPFRobotX
                                             }
                                         }
                                         // 末尾
-                                        ActionRectangle temp3 = templ.PosesinLoop[num_setpos - 1] as ActionRectangle;
+                                        ActionRectangle temp3 = templ.PosesinLoop[num_setpos - 1];
                                         PosData temp_save5 = new PosData();
                                         temp_save5.Is_Loop_End = true;
                                         temp_save5.number = who;
@@ -518,7 +518,7 @@ namespace WPFRobotX
                     bool is_connecting = true;
                     while (is_connecting)
                     {
-                        if (temp_connect.ConnectionType == 1 || temp_connect.ConnectionType == 4)
+                        if (temp_connect.ConnectionType == Connector.linkType.to_child_item_direct || temp_connect.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                         {
                             ActionRectangle temp2 = temp_connect.Child as ActionRectangle;
                             PosData temp_save3 = new PosData();
@@ -545,7 +545,7 @@ namespace WPFRobotX
                                 temp_connect = temp2._connect_to;
                             }
                         }
-                         else if (temp_connect.ConnectionType == 2 || temp_connect.ConnectionType == 3)
+                         else if (temp_connect.ConnectionType == Connector.linkType.to_LoopEnd_key || temp_connect.ConnectionType == Connector.linkType.direct_to_Loop)
                         {
                             LoopItemVerLabView templ = temp_connect.Child as LoopItemVerLabView;
                             if (templ.Loop_Seted == true)
@@ -580,7 +580,7 @@ namespace WPFRobotX
                                     // 判断数组是否非，这里把数组长度赋值一个大值了，所以要判断
                                     if ( templ.PosesinLoop.Length > 1)
                                     {
-                                        ActionRectangle temp2 = templ.PosesinLoop[0] as ActionRectangle;
+                                        ActionRectangle temp2 = templ.PosesinLoop[0];
                                         PosData temp_save3 = new PosData();
                                         temp_save3.number = who;
                                         temp_save3.Speed = temp2.Item_Speed;
@@ -605,7 +605,7 @@ namespace WPFRobotX
                                     // 处理循环中间值
                                     for (int i2 = 1; i2 < Last_Set; i2++)
                                     {
-                                        ActionRectangle temp2 = templ.PosesinLoop[i2] as ActionRectangle;
+                                        ActionRectangle temp2 = templ.PosesinLoop[i2];
                                         PosData temp_save3 = new PosData();
                                         temp_save3.number = who;
                                         temp_save3.Speed = temp2.Item_Speed;
@@ -624,7 +624,7 @@ namespace WPFRobotX
                                         }
                                     }
                                     // 末尾
-                                    ActionRectangle temp3 = templ.PosesinLoop[Last_Set] as ActionRectangle;
+                                    ActionRectangle temp3 = templ.PosesinLoop[Last_Set];
                                     PosData temp_save5 = new PosData();
                                     temp_save5.Is_Loop_End = true;
                                     temp_save5.number = who;

@@ -409,7 +409,7 @@ namespace WPFRobotX
                                     // action to loop, 3 loop to loop and 4 loop to action.
                                     Connector c = new Connector();
                                     c.ConnectorStroke = stroke;
-                                    c.ConnectionType = 3;
+                                    c.ConnectionType = Connector.linkType.direct_to_Loop;
                                     c.Child = lv;
 
                                     // The Connector is recorded on both ends, _connect_from on the
@@ -449,7 +449,7 @@ namespace WPFRobotX
 
                                     Connector c = new Connector();
                                     c.ConnectorStroke = stroke;
-                                    c.ConnectionType = 2;
+                                    c.ConnectionType = Connector.linkType.to_LoopEnd_key;
                                     c.Child = lv;
 
                                     // The previous slot holds the start block or an ordinary
@@ -598,7 +598,7 @@ namespace WPFRobotX
                                 
                                 Connector c = new Connector();
                                 c.ConnectorStroke = stroke;
-                                c.ConnectionType = 1;
+                                c.ConnectionType = Connector.linkType.to_child_item_direct;
                                 c.Child = _AR;
 
                                 ActionRectangle element = Works[currentNumber][_count - 1] as ActionRectangle;
@@ -619,7 +619,7 @@ namespace WPFRobotX
 
                                 Connector c = new Connector();
                                 c.ConnectorStroke = stroke;
-                                c.ConnectionType = 4;
+                                c.ConnectionType = Connector.linkType.from_LoopEndItem_direct;
                                 c.Child = _AR;
 
                                 // The cast relies on Is_ItemConnectLoop matching what actually
@@ -754,7 +754,7 @@ namespace WPFRobotX
 
                                     Connector c = new Connector();
                                     c.ConnectorStroke = stroke;
-                                    c.ConnectionType = 3;
+                                    c.ConnectionType = Connector.linkType.direct_to_Loop;
                                     c.Child = lv;
 
                                     LoopItemVerLabView element = Works[currentNumber][_count - 1] as LoopItemVerLabView;
@@ -791,7 +791,7 @@ namespace WPFRobotX
 
                                     Connector c = new Connector();
                                     c.ConnectorStroke = stroke;
-                                    c.ConnectionType = 2;
+                                    c.ConnectionType = Connector.linkType.to_LoopEnd_key;
                                     c.Child = lv;
 
                                     ActionRectangle element = Works[currentNumber][_count - 1] as ActionRectangle;

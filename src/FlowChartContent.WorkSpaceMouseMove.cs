@@ -876,7 +876,7 @@ namespace WPFRobotX
 
                             // ConnectionType 1 joins two ActionRectangles. Parent is cast to
                             // ActionRectangle, and both ends use the 48 and 27 offsets.
-                            if (_Item_Connected_From.ConnectionType == 1)
+                            if (_Item_Connected_From.ConnectionType == Connector.linkType.to_child_item_direct)
                             {
 
                                 // Source is the block the arrow comes from. It does not move
@@ -1390,7 +1390,7 @@ namespace WPFRobotX
 
                             }
 
-                            else if (_Item_Connected_From.ConnectionType == 4)
+                            else if (_Item_Connected_From.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                             {
                                 // ConnectionType 4: the arrow comes from a LoopItemVerLabView,
                                 // whose anchor and side offsets are 120 and 100. The moved
@@ -1877,7 +1877,7 @@ namespace WPFRobotX
                             // ConnectionType 1: the destination is an ActionRectangle. Both ends
                             // use the 48 and 27 offsets, and the moved block is now the start of
                             // the arrow.
-                            if (_Item_Connected_To.ConnectionType == 1)
+                            if (_Item_Connected_To.ConnectionType == Connector.linkType.to_child_item_direct)
                             {
 
                                 ActionRectangle Target = _Item_Connected_To.Child as ActionRectangle;
@@ -2337,7 +2337,7 @@ namespace WPFRobotX
 
                             }
 
-                            else if (_Item_Connected_To.ConnectionType == 2)
+                            else if (_Item_Connected_To.ConnectionType == Connector.linkType.to_LoopEnd_key)
                             {
                                 // ConnectionType 2: the destination is a LoopItemVerLabView. Its
                                 // end uses the 120 and 100 offsets, while the moved block's end
@@ -2813,7 +2813,7 @@ namespace WPFRobotX
 
                             // ConnectionType 2: the source is an ActionRectangle, at 48 and 27,
                             // and the moved loop is the destination, at 120 and 100.
-                            if (_Item_Connected_From.ConnectionType == 2)
+                            if (_Item_Connected_From.ConnectionType == Connector.linkType.to_LoopEnd_key)
                             {
 
                                 ActionRectangle Source = _Item_Connected_From.Parent as ActionRectangle;
@@ -3256,7 +3256,7 @@ namespace WPFRobotX
                             // ConnectionType 3 joins two loops, so both ends use 120 and 100. This
                             // is a separate if after the type 2 block, so the two checks run one
                             // after the other.
-                            if (_Item_Connected_From.ConnectionType == 3)
+                            if (_Item_Connected_From.ConnectionType == Connector.linkType.direct_to_Loop)
                             {
 
                                 LoopItemVerLabView Source = _Item_Connected_From.Parent as LoopItemVerLabView;
@@ -3719,7 +3719,7 @@ namespace WPFRobotX
 
                             // ConnectionType 4: the arrow runs from the moved loop, at 120 and
                             // 100, to an ActionRectangle, at 48 and 27.
-                            if (_Item_Connected_To.ConnectionType == 4)
+                            if (_Item_Connected_To.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                             {
                                 ActionRectangle Target = _Item_Connected_To.Child as ActionRectangle;
                                 Point Start = new Point(InkCanvas.GetLeft(temp_loop) + 120, InkCanvas.GetTop(temp_loop) + 100);
@@ -4148,7 +4148,7 @@ namespace WPFRobotX
 
                             }
 
-                            else if (_Item_Connected_To.ConnectionType == 3)
+                            else if (_Item_Connected_To.ConnectionType == Connector.linkType.direct_to_Loop)
                             {
 
 

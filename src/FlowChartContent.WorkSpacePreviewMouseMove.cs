@@ -337,7 +337,7 @@ namespace WPFRobotX
                                         this.WorkSpace.Strokes.RemoveAt(index);
                                     }
                                     //如果该联想块出来的连接线的父联想块是联想语块，则重新计算该连接线的起点和终点
-                                    if (conn_from.ConnectionType == 1)
+                                    if (conn_from.ConnectionType == Connector.linkType.to_child_item_direct)
                                     {
                                         // ConnectionType 1 joins two action blocks. Both ends are
                                         // read through as-casts, so the stored type has to match
@@ -787,7 +787,7 @@ namespace WPFRobotX
                                         // deleted.
                                         NewConnectorFrom.Parent = ratile;
                                         NewConnectorFrom.Child = notes;
-                                        NewConnectorFrom.ConnectionType = 1;
+                                        NewConnectorFrom.ConnectionType = Connector.linkType.to_child_item_direct;
                                         notes._connect_from = NewConnectorFrom;
                                         ratile._connect_to = NewConnectorFrom;
                                         // Step up the chain: the next candidate is the connector
@@ -806,7 +806,7 @@ namespace WPFRobotX
                                             tempcollection.Remove(notes);
                                         }
                                     }
-                                    else if (conn_from.ConnectionType == 2)
+                                    else if (conn_from.ConnectionType == Connector.linkType.to_LoopEnd_key)
                                     {
                                         // ConnectionType 2 runs from an action block to a loop
                                         // marker. The marker's centre is Left + 120, Top + 100,
@@ -1183,7 +1183,7 @@ namespace WPFRobotX
                                         // this branch.
                                         NewConnectorFrom.Parent = ratile;
                                         NewConnectorFrom.Child = LoopNotes;
-                                        NewConnectorFrom.ConnectionType = 2;
+                                        NewConnectorFrom.ConnectionType = Connector.linkType.to_LoopEnd_key;
                                         LoopNotes._connect_from = NewConnectorFrom;
                                         ratile._connect_to = NewConnectorFrom;
                                         // Continue upward from the action block's own incoming
@@ -1196,7 +1196,7 @@ namespace WPFRobotX
                                             tempcollection.Remove(LoopNotes);
                                         }
                                     }
-                                    else if (conn_from.ConnectionType == 3)
+                                    else if (conn_from.ConnectionType == Connector.linkType.direct_to_Loop)
                                     {
                                         // ConnectionType 3 joins two loop markers; both centres
                                         // use the 120 and 100 offsets, and so do the start points
@@ -1558,7 +1558,7 @@ namespace WPFRobotX
                                         // both markers pointed at the new connector.
                                         NewConnectorFrom.Parent = LoopRatile;
                                         NewConnectorFrom.Child = LoopNotes;
-                                        NewConnectorFrom.ConnectionType = 3;
+                                        NewConnectorFrom.ConnectionType = Connector.linkType.direct_to_Loop;
                                         LoopNotes._connect_from = NewConnectorFrom;
                                         LoopRatile._connect_to = NewConnectorFrom;
                                         // Continue upward from the parent marker's incoming
@@ -1569,7 +1569,7 @@ namespace WPFRobotX
                                             tempcollection.Remove(LoopNotes);
                                         }
                                     }
-                                    else if (conn_from.ConnectionType == 4)
+                                    else if (conn_from.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                                     {
                                         // ConnectionType 4 runs from a loop marker to an action
                                         // block: the start uses the marker's 120 and 100, and the
@@ -1923,7 +1923,7 @@ namespace WPFRobotX
                                         // is Child, and both are pointed at the new connector.
                                         NewConnectorFrom.Parent = LoopRatile;
                                         NewConnectorFrom.Child = notes;
-                                        NewConnectorFrom.ConnectionType = 4;
+                                        NewConnectorFrom.ConnectionType = Connector.linkType.from_LoopEndItem_direct;
                                         notes._connect_from = NewConnectorFrom;
                                         LoopRatile._connect_to = NewConnectorFrom;
                                         // Continue upward from the marker's own incoming
@@ -1990,7 +1990,7 @@ namespace WPFRobotX
                                         this.WorkSpace.Strokes.RemoveAt(index);
                                     }
                                     //如果该联想块出来的连接线的父联想块是联想语块，则重新计算该连接线的起点和终点
-                                    if (conn_to.ConnectionType == 1)
+                                    if (conn_to.ConnectionType == Connector.linkType.to_child_item_direct)
                                     {
                                         // On the outgoing side of a type 1 connector the head is
                                         // the Parent, and the element read as notes is its child.
@@ -2355,7 +2355,7 @@ namespace WPFRobotX
                                         // _connect_to both point at the new object.
                                         NewConnectorTo.Parent = ratile;
                                         NewConnectorTo.Child = notes;
-                                        NewConnectorTo.ConnectionType = 1;
+                                        NewConnectorTo.ConnectionType = Connector.linkType.to_child_item_direct;
                                         notes._connect_from = NewConnectorTo;
                                         ratile._connect_to = NewConnectorTo;
                                         // Step down the chain: the next candidate is the connector
@@ -2369,7 +2369,7 @@ namespace WPFRobotX
                                             tempcollection.Remove(ratile);
                                         }
                                     }
-                                    else if (conn_to.ConnectionType == 2)
+                                    else if (conn_to.ConnectionType == Connector.linkType.to_LoopEnd_key)
                                     {
                                         // Outgoing type 2: the head is the action block and the
                                         // child is a loop marker, using the same offsets as in the
@@ -2723,7 +2723,7 @@ namespace WPFRobotX
                                         // and the marker both point at the new connector.
                                         NewConnectorTo.Parent = ratile;
                                         NewConnectorTo.Child = LoopNotes;
-                                        NewConnectorTo.ConnectionType = 2;
+                                        NewConnectorTo.ConnectionType = Connector.linkType.to_LoopEnd_key;
                                         LoopNotes._connect_from = NewConnectorTo;
                                         ratile._connect_to = NewConnectorTo;
                                         // Step down to the marker's outgoing connector.
@@ -2735,7 +2735,7 @@ namespace WPFRobotX
                                             tempcollection.Remove(ratile);
                                         }
                                     }
-                                    else if (conn_to.ConnectionType == 3)
+                                    else if (conn_to.ConnectionType == Connector.linkType.direct_to_Loop)
                                     {
                                         // Outgoing type 3 between two markers, with the same 120
                                         // and 100 offsets on both ends.
@@ -3084,7 +3084,7 @@ namespace WPFRobotX
                                         // Written back as type 3 between the two markers.
                                         NewConnectorTo.Parent = LoopRatile;
                                         NewConnectorTo.Child = LoopNotes;
-                                        NewConnectorTo.ConnectionType = 3;
+                                        NewConnectorTo.ConnectionType = Connector.linkType.direct_to_Loop;
                                         LoopNotes._connect_from = NewConnectorTo;
                                         LoopRatile._connect_to = NewConnectorTo;
                                         // Step down to the child marker's outgoing connector.
@@ -3094,7 +3094,7 @@ namespace WPFRobotX
                                             tempcollection.Remove(LoopRatile);
                                         }
                                     }
-                                    else if (conn_to.ConnectionType == 4)
+                                    else if (conn_to.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                                     {
                                         // Outgoing type 4: the head is a loop marker and the child
                                         // an action block.
@@ -3444,7 +3444,7 @@ namespace WPFRobotX
                                         // marker as Parent and the block as Child.
                                         NewConnectorTo.Parent = LoopRatile;
                                         NewConnectorTo.Child = notes;
-                                        NewConnectorTo.ConnectionType = 4;
+                                        NewConnectorTo.ConnectionType = Connector.linkType.from_LoopEndItem_direct;
                                         notes._connect_from = NewConnectorTo;
                                         LoopRatile._connect_to = NewConnectorTo;
                                         // Step down to the block's own outgoing connector.

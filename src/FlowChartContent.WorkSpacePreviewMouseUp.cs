@@ -116,7 +116,7 @@ namespace WPFRobotX
                         //
 
                         // 动作矩形类型为1，父为动作矩形
-                        if (this._Item_Connected_From.ConnectionType == 1)
+                        if (this._Item_Connected_From.ConnectionType == Connector.linkType.to_child_item_direct)
                         {
                             // ConnectionType 1 links two ActionRectangles, so the upstream block,
                             // Parent, is read as an ActionRectangle. Across this handler the
@@ -673,7 +673,7 @@ namespace WPFRobotX
                             }
                         }
                             // 动作矩形类型为4，父为无限循环
-                        else if (this._Item_Connected_From.ConnectionType == 4)
+                        else if (this._Item_Connected_From.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                         {
                             // ConnectionType 4 means the upstream block is a LoopItemVerLabView.
                             // The loop's geometry is used on the parent side, and the moved
@@ -1151,7 +1151,7 @@ namespace WPFRobotX
                         //
 
                         // 动作矩形类型为1，子为动作矩形
-                        if (this._Item_Connected_To.ConnectionType == 1)
+                        if (this._Item_Connected_To.ConnectionType == Connector.linkType.to_child_item_direct)
                         {
                             // ConnectionType 1 on the outgoing side means the downstream block,
                             // Child, is an ActionRectangle and the moved rectangle is the arrow's
@@ -1589,7 +1589,7 @@ namespace WPFRobotX
                             }
                         }
                             // 动作矩形类型为2，子为无限循环
-                        else if (this._Item_Connected_To.ConnectionType == 2)
+                        else if (this._Item_Connected_To.ConnectionType == Connector.linkType.to_LoopEnd_key)
                         {
                             // ConnectionType 2 means the moved rectangle feeds a
                             // LoopItemVerLabView, so the target side uses the loop box with
@@ -2032,7 +2032,7 @@ namespace WPFRobotX
                         }
 
                         // 连接类型为2，父为动作矩形
-                        if (this._Item_Connected_From.ConnectionType == 2)
+                        if (this._Item_Connected_From.ConnectionType == Connector.linkType.to_LoopEnd_key)
                         {
                             // Here ConnectionType 2 means an ActionRectangle feeds the moved loop.
                             ActionRectangle pare = _Item_Connected_From.Parent as ActionRectangle;
@@ -2442,7 +2442,7 @@ namespace WPFRobotX
                         // This is a separate if rather than else if. ConnectionType holds one
                         // value, so at most one of the two parent cases runs. ConnectionType 3
                         // means another loop feeds the moved loop.
-                        if (this._Item_Connected_From.ConnectionType == 3)
+                        if (this._Item_Connected_From.ConnectionType == Connector.linkType.direct_to_Loop)
                         {
                             LoopItemVerLabView pare = _Item_Connected_From.Parent as LoopItemVerLabView;
 
@@ -2883,7 +2883,7 @@ namespace WPFRobotX
                         //
 
                         // 连接类型为4，子为动作矩形
-                        if (this._Item_Connected_To.ConnectionType == 4)
+                        if (this._Item_Connected_To.ConnectionType == Connector.linkType.from_LoopEndItem_direct)
                         {
                             // ConnectionType 4 means the moved loop feeds an ActionRectangle.
                             ActionRectangle child = _Item_Connected_To.Child as ActionRectangle;
@@ -3286,7 +3286,7 @@ namespace WPFRobotX
                         }
 
                             // 连接类型为3，子为无限循环
-                        else if (this._Item_Connected_To.ConnectionType == 3)
+                        else if (this._Item_Connected_To.ConnectionType == Connector.linkType.direct_to_Loop)
                         {
                             // ConnectionType 3 on the outgoing side means the moved loop feeds
                             // another loop.
