@@ -172,9 +172,6 @@ namespace WPFRobotX
                     }
                     if (_inner_sender._Loop_Connector.Count != 0)
                     {
-                        if (Rectangle_LoopConnector_Collection.Count != 0)//[CORE]连接队列不为空则解除对原节点队列的引用
-                            Rectangle_LoopConnector_Collection = null;
-
                         Rectangle_LoopConnector_Collection = _inner_sender._Loop_Connector;
                     }
                 }
@@ -222,9 +219,6 @@ namespace WPFRobotX
                         }
                         if (_inner_sender_another._Loop_Connector.Count != 0)
                         {
-                            if (Rectangle_LoopConnector_Collection.Count != 0)
-                                Rectangle_LoopConnector_Collection = null;
-
                             Rectangle_LoopConnector_Collection = _inner_sender_another._Loop_Connector;
                         }
                     }
