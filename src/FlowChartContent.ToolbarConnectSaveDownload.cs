@@ -359,10 +359,13 @@ namespace WPFRobotX
             byte[] temp1 = new byte[2];
             temp1[0] = 253; // 起始标志
             temp1[1] = 0x0A;
-            for (int i = 0; i < 2; i++)
+            if (_serialPort.IsOpen)   // 未打开的串口写入会出错
             {
-                _serialPort.Write(temp1, i, 1);
-                Thread.Sleep(10);
+                for (int i = 0; i < 2; i++)
+                {
+                    _serialPort.Write(temp1, i, 1);
+                    Thread.Sleep(10);
+                }
             }
             Thread.Sleep(100);
             if (_serialPort.IsOpen)   // 如果串口是打开的
