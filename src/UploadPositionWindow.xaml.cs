@@ -81,6 +81,11 @@ namespace WPFRobotX
         /// <param name="e"></param>
         private void Upload_Worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                Is_Erro = true;
+            }
             if (Is_Erro)
             {
                 this.Close();
