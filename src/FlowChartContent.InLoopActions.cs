@@ -323,6 +323,7 @@ namespace WPFRobotX
                     MoveTarget = NewRect;
                     ItemMoveType = 1;
 
+                    item1.PosesinLoop[item1.Item_Content - 1] = null;
                     item1.Item_Content--;
                     item1.ActionRectangleContainer.Height -= 64;
                 }
